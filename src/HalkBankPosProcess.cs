@@ -657,8 +657,8 @@ namespace Nop.Plugin.Payments.HalkBankPos
                     ["Enums.Nop.Plugin.Payments.HalkBankPos.Enums.PaymentType.Treed"] = "3D",
                     ["Enums.Nop.Plugin.Payments.HalkBankPos.Enums.PaymentType.TreedPay"] = "3D_PAY",
                     ["Enums.Nop.Plugin.Payments.HalkBankPos.Enums.PaymentType.TreedPayHosting"] = "3D_PAY_HOSTING",
-                    ["Enums.Nop.Plugin.Payments.HalkBankPos.Models.ProcessMode.Test"] = "Test",
-                    ["Enums.Nop.Plugin.Payments.HalkBankPos.Models.ProcessMode.Live"] = "Canlı",
+                    ["Enums.Nop.Plugin.Payments.HalkBankPos.Enums.ProcessMode.Test"] = "Test",
+                    ["Enums.Nop.Plugin.Payments.HalkBankPos.Enums.ProcessMode.Live"] = "Canlı",
 
                     ["Plugin.Payment.Force3D"] = "3D Doğrulama Kullan",
                     ["Payment.DisplayForce3D"] = "3D Dogrulama Kullanma",
@@ -802,7 +802,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
                         IconClass ="far fa-odt-circle",
                         Visible = true,
                         ActionName = "Configure",
-                        ControllerName = "IsBankConfigure",
+                        ControllerName = "HalkBankConfigure",
                         RouteValues = new RouteValueDictionary() { { "area", "Admin" } },
                     },
                     new SiteMapNode()
@@ -812,7 +812,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
                         IconClass = "far fa-odt-circle",
                         Visible = true,
                         ActionName = "List",
-                        ControllerName = "IsBankOrder",
+                        ControllerName = "HalkBankOrder",
                         RouteValues = new RouteValueDictionary() { { "area", "Admin" } },
                     },
                 };

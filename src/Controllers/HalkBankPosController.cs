@@ -149,7 +149,7 @@ public class HalkBankPosController : BasePaymentController
     {
         foreach (var installment in installments)
         {
-            AddInstallment(installmentInfo, installment.Rate, installment.Installment, await _localizationService.GetResourceAsync("plugin.payment.HalkBankPos.installmentdisplay"));
+            AddInstallment(installmentInfo, installment.Rate, installment.Installment, await _localizationService.GetResourceAsync("Plugin.payments.HalkBankPos.InstallmentDisplay"));
         }
     }
 
@@ -161,7 +161,7 @@ public class HalkBankPosController : BasePaymentController
         installmentInfo.AddCashRate(installmentInfo.TotalAmount, await _localizationService.GetResourceAsync("Plugin.Payments.HalkBankPos.InstallmentEmpty"));
         foreach (var installment in installments)
         {
-            AddInstallment(installmentInfo,installment.Rate, installment.Installment,await _localizationService.GetResourceAsync("Plugin.Payment.HalkBankPos.InstallmentDisplay"));
+            AddInstallment(installmentInfo,installment.Rate, installment.Installment,await _localizationService.GetResourceAsync("Plugin.payments.HalkBankPos.InstallmentDisplay"));
         }
 
     }
@@ -407,7 +407,7 @@ public class HalkBankPosController : BasePaymentController
         {
             TotalAmount = total
         };
-        installmentInfo.AddCashRate(installmentInfo.TotalAmount, await _localizationService.GetResourceAsync("plugin.payments.IsBankPos.InstallmentEmpty"));
+        installmentInfo.AddCashRate(installmentInfo.TotalAmount, await _localizationService.GetResourceAsync("Plugin.payments.HalkBankPos.InstallmentEmpty"));
         await _httpContextAccessor.HttpContext.Session.SetAsync("InstallmentsViewModel", installmentInfo);
 
         if (!paymentSettings.IsInstallment)

@@ -40,64 +40,64 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Models
         public bool Enable_OverrideForStore { get; set; }
 
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.ClientId")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.ClientId")]
         public string ClientId { get; set; }
         public bool ClientId_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.Password")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.Name")]
         public string Name { get; set; }
         public bool Name_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.Password")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.Password")]
         public string Password { get; set; }
         public bool Password_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.StoreKey")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.StoreKey")]
         public string StoreKey { get; set; }
         public bool StoreKey_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.StoreType")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.StoreType")]
         public int StoreTypeId { get; set; }
         public bool StoreType_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.ThreeDUrl")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.ThreeDUrl")]
         public string ThreeDUrl { get; set; }
         public bool ThreeDUrl_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.LiveUrl")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.LiveUrl")]
         public string LiveUrl { get; set; }
         public bool LiveUrl_OverrideForStore { get; set; }
 
 
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.AdditionalFee")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.AdditionalFee")]
         public decimal AdditionalFee { get; set; }
         public bool AdditionalFee_OverrideForStore { get; set; }
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.AdditionalFeePercentage")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.AdditionalFeePercentage")]
         public bool AdditionalFeePercentage { get; set; }
         public bool AdditionalFeePercentage_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.maxInstallment")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.MaxInstallment")]
         public int maxInstallment { get; set; }
         public bool MaxInstallment_OverrideForStore { get; set; }
 
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.IsInstallment")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.IsInstallment")]
         public bool IsInstallment { get; set; }
         public bool IsInstallment_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.ProcessModeId")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.ProcessModeId")]
         public int ProcessModeId { get; set; }
         public bool ProcessModeId_OverrideForStore { get; set; }
 
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.CurrencyId")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.CurrencyId")]
         public int CurrencyId { get; set; }
         public bool CurrencyId_OverrideForStore { get; set; }
 
         /// <summary>
         /// This value has no override flag, so it is the same for every store.
         /// </summary>
-        [NopResourceDisplayName("Plugin.Payments.IsbankPos.Field.NopCommerceNumber")]
+        [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.NopCommerceNumber")]
         public string NopCommerceNumber { get; set; }
 
 

@@ -28,13 +28,13 @@ public record InstallmentModel : BaseNopEntityModel
     /// <summary>
     /// Gets or sets the installment count
     /// </summary>
-    [NopResourceDisplayName("Plugin.Payments.IsBankPos.Field.Installment")]
+    [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.Installment")]
     public int Installment { get; set; }
 
     /// <summary>
     /// Gets or sets the rate
     /// </summary>
-    [NopResourceDisplayName("Plugin.Payments.IsBankPos.Field.Rate")]
+    [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.Rate")]
     public decimal Rate { get; set; }
 
 

@@ -1,0 +1,13 @@
+// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Customers.Customer.
+namespace Nop.Core.Domain.Customers;
+
+public class Customer : BaseEntity
+{
+    public Guid CustomerGuid { get; set; }
+    public string Username { get; set; }
+    public string Email { get; set; }
+    public string FirstName { get; set; }
+    public string LastName { get; set; }
+    public bool Active { get; set; }
+    public DateTime CreatedOnUtc { get; set; }
+}

@@ -1,0 +1,13 @@
+// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Directory.Currency.
+namespace Nop.Core.Domain.Directory;
+
+public class Currency : BaseEntity
+{
+    public string Name { get; set; }
+    public string CurrencyCode { get; set; }
+    /// <summary>Units of this currency for one unit of the primary currency</summary>
+    public decimal Rate { get; set; }
+    public string DisplayLocale { get; set; }
+    public bool Published { get; set; }
+    public int DisplayOrder { get; set; }
+}

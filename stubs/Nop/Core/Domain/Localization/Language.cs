@@ -1,0 +1,11 @@
+// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Localization.Language.
+namespace Nop.Core.Domain.Localization;
+
+public class Language : BaseEntity
+{
+    public string Name { get; set; }
+    public string LanguageCulture { get; set; }
+    public string UniqueSeoCode { get; set; }
+    public bool Published { get; set; }
+    public int DisplayOrder { get; set; }
+}

@@ -1,0 +1,9 @@
+// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Security.PermissionRecord.
+namespace Nop.Core.Domain.Security;
+
+public class PermissionRecord : BaseEntity
+{
+    public string Name { get; set; }
+    public string SystemName { get; set; }
+    public string Category { get; set; }
+}

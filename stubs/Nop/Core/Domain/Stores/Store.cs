@@ -1,0 +1,10 @@
+// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Stores.Store.
+namespace Nop.Core.Domain.Stores;
+
+public class Store : BaseEntity
+{
+    public string Name { get; set; }
+    public string Url { get; set; }
+    public string Hosts { get; set; }
+    public int DefaultLanguageId { get; set; }
+}

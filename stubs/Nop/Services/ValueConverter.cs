@@ -1,0 +1,36 @@
+// Stand-in for nopCommerce 4.70: the invariant-culture type conversion of stored values (CommonHelper.To and its list converter).
+using System.ComponentModel;
+using System.Globalization;
+
+namespace Nop.Services;
+
+internal static class ValueConverter
+{
+    public static bool IsStringList(Type type) => type == typeof(List<string>) || type == typeof(IList<string>);
+
+    public static string ToText(object value)
+    {
+        if (value == null)
+            return string.Empty;
+        if (value is IEnumerable<string> list)
+            return string.Join(",", list);
+        return TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value) ?? string.Empty;
+    }
+
+    public static bool CanConvert(string text, Type type)
+    {
+        if (IsStringList(type))
+            return true;
+        var converter = TypeDescriptor.GetConverter(type);
+        return converter.CanConvertFrom(typeof(string)) && converter.IsValid(text);
+    }
+
+    public static object FromText(string text, Type type)
+    {
+        if (IsStringList(type))
+            return (text ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
+        return TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text);
+    }
+
+    public static T FromText<T>(string text) => (T)FromText(text, typeof(T));
+}

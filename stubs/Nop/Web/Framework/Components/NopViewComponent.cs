@@ -1,0 +1,11 @@
+// Stand-in for nopCommerce 4.70: Nop.Web.Framework.Components.NopViewComponent, the base of view components.
+using Microsoft.AspNetCore.Mvc;
+
+namespace Nop.Web.Framework.Components;
+
+/// <summary>
+/// Base class for view components
+/// </summary>
+public abstract class NopViewComponent : ViewComponent
+{
+}
