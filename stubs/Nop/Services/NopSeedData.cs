@@ -10,62 +10,35 @@ namespace Nop.Services;
 
 public static class NopSeedData
 {
-    public const int StoreId = 1;
     public const int CustomerId = 1;
     public const int EnglishLanguageId = 1;
     public const int TurkishLanguageId = 2;
     public const int TryCurrencyId = 1;
-    public const int UsdCurrencyId = 2;
-    public const int EurCurrencyId = 3;
     public const int EmailAccountId = 1;
-    public const string DefaultStoreUrl = "http://localhost/";
 
-    public static Store Store(string url) => new()
-    {
-        Id = StoreId,
-        Name = "Your store name",
-        Url = string.IsNullOrEmpty(url) ? DefaultStoreUrl : url,
-        Hosts = new Uri(string.IsNullOrEmpty(url) ? DefaultStoreUrl : url).Authority,
-        DefaultLanguageId = EnglishLanguageId
-    };
+    public static Store Store() => new() { Id = 1, Name = "Your store name", Url = "http://localhost/" };
 
-    public static Customer Customer() => new()
-    {
-        Id = CustomerId,
-        CustomerGuid = Guid.NewGuid(),
-        Username = "customer@example.com",
-        Email = "customer@example.com",
-        FirstName = "John",
-        LastName = "Smith",
-        Active = true,
-        CreatedOnUtc = DateTime.UtcNow
-    };
+    public static Customer Customer() => new() { Id = CustomerId, Email = "customer@example.com", FirstName = "John", LastName = "Smith" };
 
     public static List<Language> Languages() => new()
     {
-        new Language { Id = EnglishLanguageId, Name = "English", LanguageCulture = "en-US", UniqueSeoCode = "en", Published = true, DisplayOrder = 1 },
-        new Language { Id = TurkishLanguageId, Name = "Türkçe", LanguageCulture = "tr-TR", UniqueSeoCode = "tr", Published = true, DisplayOrder = 2 }
+        new Language { Id = EnglishLanguageId, Name = "English", UniqueSeoCode = "en" },
+        new Language { Id = TurkishLanguageId, Name = "Türkçe", UniqueSeoCode = "tr" }
     };
 
     public static List<Currency> Currencies() => new()
     {
-        new Currency { Id = TryCurrencyId, Name = "Turkish lira", CurrencyCode = "TRY", Rate = 1m, DisplayLocale = "tr-TR", Published = true, DisplayOrder = 1 },
-        new Currency { Id = UsdCurrencyId, Name = "US Dollar", CurrencyCode = "USD", Rate = 0.025m, DisplayLocale = "en-US", Published = true, DisplayOrder = 2 },
-        new Currency { Id = EurCurrencyId, Name = "Euro", CurrencyCode = "EUR", Rate = 0.022m, DisplayLocale = "de-DE", Published = true, DisplayOrder = 3 }
-    };
-
-    public static List<Category> Categories() => new()
-    {
-        new Category { Id = 1, Name = "Computers", Published = true, DisplayOrder = 1 },
-        new Category { Id = 2, Name = "Books", Published = true, DisplayOrder = 2 }
+        new Currency { Id = TryCurrencyId, Name = "Turkish lira", CurrencyCode = "TRY", Rate = 1m },
+        new Currency { Id = 2, Name = "US Dollar", CurrencyCode = "USD", Rate = 0.025m },
+        new Currency { Id = 3, Name = "Euro", CurrencyCode = "EUR", Rate = 0.022m }
     };
 
     public static List<Product> Products() => new()
     {
-        new Product { Id = 1, Name = "Laptop", ShortDescription = "A 14-inch laptop", Price = 25000m, Published = true },
-        new Product { Id = 2, Name = "Keyboard", ShortDescription = "A mechanical keyboard", Price = 1500m, Published = true },
-        new Product { Id = 3, Name = "Novel", ShortDescription = "A paperback novel", Price = 250m, Published = true },
-        new Product { Id = 4, Name = "Cookbook", ShortDescription = "A hardback cookbook", Price = 420.50m, Published = true }
+        new Product { Id = 1, Name = "Laptop", ShortDescription = "A 14-inch laptop", Price = 25000m },
+        new Product { Id = 2, Name = "Keyboard", ShortDescription = "A mechanical keyboard", Price = 1500m },
+        new Product { Id = 3, Name = "Novel", ShortDescription = "A paperback novel", Price = 250m },
+        new Product { Id = 4, Name = "Cookbook", ShortDescription = "A hardback cookbook", Price = 420.50m }
     };
 
     public static List<ProductCategory> ProductCategories() => new()
@@ -76,14 +49,9 @@ public static class NopSeedData
         new ProductCategory { Id = 4, ProductId = 4, CategoryId = 2 }
     };
 
-    public static EmailAccount EmailAccount() => new()
-    {
-        Id = EmailAccountId,
-        Email = "store@example.com",
-        DisplayName = "Store name"
-    };
+    public static EmailAccount EmailAccount() => new() { Id = EmailAccountId, Email = "store@example.com", DisplayName = "Store name" };
 
-    /// <summary>The store's own texts that the plug-in's pages name (nopCommerce ships them in its language packs)</summary>
+    // the store's own texts the plug-in's pages use
     public static Dictionary<string, string> EnglishResources() => new()
     {
         ["Admin.Common.All"] = "All",

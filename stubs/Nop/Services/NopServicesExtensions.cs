@@ -22,15 +22,9 @@ namespace Nop.Services;
 
 public static class NopServicesExtensions
 {
-    /// <summary>
-    /// Registers the stand-in services: the ones holding the program's (seeded, in-memory) data as singletons,
-    /// the ones working with the plug-ins and the request's services as scoped, and the settings classes
-    /// nopCommerce injects (loaded per scope through ISettingService)
-    /// </summary>
     public static IServiceCollection AddNopServices(this IServiceCollection services)
     {
-        // data held in memory for the program's lifetime
-        services.AddSingleton<ISettingService, SettingService>();
+            services.AddSingleton<ISettingService, SettingService>();
         services.AddSingleton<IStoreContext, WebStoreContext>();
         services.AddSingleton<IWebHelper, WebHelper>();
         services.AddSingleton<IWorkContext, WebWorkContext>();
@@ -46,8 +40,7 @@ public static class NopServicesExtensions
         services.AddSingleton<IOrderTotalCalculationService, OrderTotalCalculationService>();
         services.AddSingleton<IOrderService, OrderService>();
         services.AddSingleton<IEncryptionService, EncryptionService>();
-        services.AddSingleton<PermissionService>();
-        services.AddSingleton<IPermissionService>(sp => sp.GetRequiredService<PermissionService>());
+        services.AddSingleton<IPermissionService, PermissionService>();
         services.AddSingleton<INotificationService, NotificationService>();
         services.AddSingleton<ILogger, DefaultLogger>();
         services.AddSingleton<IQueuedEmailService, QueuedEmailService>();
@@ -55,17 +48,14 @@ public static class NopServicesExtensions
         services.AddSingleton<IWorkflowMessageService, WorkflowMessageService>();
         services.AddSingleton<IScheduleTaskService, ScheduleTaskService>();
 
-        // services that create plug-ins or tasks from the current scope's services
-        services.AddScoped<IPaymentPluginManager, PaymentPluginManager>();
+            services.AddScoped<IPaymentPluginManager, PaymentPluginManager>();
         services.AddScoped<IPaymentService, PaymentService>();
         services.AddScoped<IOrderProcessingService, OrderProcessingService>();
         services.AddScoped<IEventPublisher, EventPublisher>();
         services.AddScoped<IScheduleTaskRunner, ScheduleTaskRunner>();
 
-        // settings classes, injected as nopCommerce injects them
-        services.AddScoped(sp => sp.GetRequiredService<ISettingService>().LoadSetting<PaymentSettings>());
+            services.AddScoped(sp => sp.GetRequiredService<ISettingService>().LoadSetting<PaymentSettings>());
         services.AddScoped(sp => sp.GetRequiredService<ISettingService>().LoadSetting<EmailAccountSettings>());
-
         return services;
     }
 }

@@ -6,31 +6,24 @@ namespace Nop.Services;
 
 internal static class ValueConverter
 {
-    public static bool IsStringList(Type type) => type == typeof(List<string>) || type == typeof(IList<string>);
+    private static bool IsStringList(Type type) => type == typeof(List<string>) || type == typeof(IList<string>);
 
-    public static string ToText(object value)
+    public static string ToText(object value) => value switch
     {
-        if (value == null)
-            return string.Empty;
-        if (value is IEnumerable<string> list)
-            return string.Join(",", list);
-        return TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value) ?? string.Empty;
-    }
+        null => string.Empty,
+        IEnumerable<string> list => string.Join(",", list),
+        _ => TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value) ?? string.Empty
+    };
 
     public static bool CanConvert(string text, Type type)
     {
-        if (IsStringList(type))
-            return true;
         var converter = TypeDescriptor.GetConverter(type);
-        return converter.CanConvertFrom(typeof(string)) && converter.IsValid(text);
+        return IsStringList(type) || converter.CanConvertFrom(typeof(string)) && converter.IsValid(text);
     }
 
-    public static object FromText(string text, Type type)
-    {
-        if (IsStringList(type))
-            return (text ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
-        return TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text);
-    }
+    public static object FromText(string text, Type type) => IsStringList(type)
+        ? (text ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList()
+        : TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text);
 
     public static T FromText<T>(string text) => (T)FromText(text, typeof(T));
 }

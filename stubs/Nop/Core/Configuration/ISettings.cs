@@ -1,9 +1,6 @@
 // Stand-in for nopCommerce 4.70: Nop.Core.Configuration.ISettings, the marker of settings classes.
 namespace Nop.Core.Configuration;
 
-/// <summary>
-/// Marks a class whose properties are stored as settings
-/// </summary>
 public interface ISettings
 {
 }

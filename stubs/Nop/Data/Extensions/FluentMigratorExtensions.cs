@@ -6,20 +6,12 @@ using Nop.Data.Mapping.Builders;
 
 namespace Nop.Data.Extensions;
 
-/// <summary>
-/// FluentMigrator extensions
-/// </summary>
 public static class FluentMigratorExtensions
 {
-    /// <summary>
-    /// Creates the table named after the entity type: through the type's NopEntityBuilder when its
-    /// assembly has one, else from its public properties with Id as identity primary key
-    /// </summary>
     public static void TableFor<TEntity>(this ICreateExpressionRoot expressionRoot) where TEntity : BaseEntity
     {
         var type = typeof(TEntity);
         var table = (CreateTableExpressionBuilder)expressionRoot.Table(type.Name);
-
         var builderType = type.Assembly.GetTypes()
             .FirstOrDefault(t => !t.IsAbstract && typeof(NopEntityBuilder<TEntity>).IsAssignableFrom(t));
         if (builderType != null)
@@ -47,7 +39,6 @@ public static class FluentMigratorExtensions
                 _ when propertyType == typeof(Guid) => column.AsGuid(),
                 _ => column.AsString(int.MaxValue)
             };
-
             if (EntityMapping.IsNullable(property))
                 typed.Nullable();
             else

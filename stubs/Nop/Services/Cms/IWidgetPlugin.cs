@@ -5,11 +5,7 @@ namespace Nop.Services.Cms;
 
 public interface IWidgetPlugin : IPlugin
 {
-    /// <summary>Whether to hide the widget in the admin's widget list</summary>
     bool HideInWidgetList { get; }
-
     Task<IList<string>> GetWidgetZonesAsync();
-
-    /// <summary>Type of the view component rendering the widget in a zone</summary>
     Type GetWidgetViewComponent(string widgetZone);
 }

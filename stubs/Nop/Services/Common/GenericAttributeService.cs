@@ -1,25 +1,31 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Common.GenericAttributeService, keeping the attributes in memory.
+// Stand-in for nopCommerce 4.70: Nop.Services.Common's IGenericAttributeService, keeping the attributes in memory.
 using Nop.Core;
-using Nop.Core.Domain.Common;
 
 namespace Nop.Services.Common;
 
+public interface IGenericAttributeService
+{
+    Task<TPropType> GetAttributeAsync<TPropType>(BaseEntity entity, string key, int storeId = 0, TPropType defaultValue = default);
+    Task SaveAttributeAsync<TPropType>(BaseEntity entity, string key, TPropType value, int storeId = 0);
+}
+
 public class GenericAttributeService : IGenericAttributeService
 {
-    private readonly List<GenericAttribute> _attributes = new();
+    // (key group, entity id, key in lower case, store id) -> value text
+    private readonly Dictionary<(string, int, string, int), string> _attributes = new();
     private readonly object _lock = new();
-    private int _nextId = 1;
 
-    private GenericAttribute Find(BaseEntity entity, string key, int storeId) =>
-        _attributes.FirstOrDefault(a => a.EntityId == entity.Id && a.KeyGroup == entity.GetType().Name
-            && a.StoreId == storeId && string.Equals(a.Key, key, StringComparison.OrdinalIgnoreCase));
+    private static (string, int, string, int) MakeKey(BaseEntity entity, string key, int storeId)
+    {
+        ArgumentNullException.ThrowIfNull(entity);
+        return (entity.GetType().Name, entity.Id, key.ToLowerInvariant(), storeId);
+    }
 
     public Task<TPropType> GetAttributeAsync<TPropType>(BaseEntity entity, string key, int storeId = 0, TPropType defaultValue = default)
     {
-        ArgumentNullException.ThrowIfNull(entity);
         string text;
         lock (_lock)
-            text = Find(entity, key, storeId)?.Value;
+            text = _attributes.GetValueOrDefault(MakeKey(entity, key, storeId));
         if (string.IsNullOrEmpty(text) || !ValueConverter.CanConvert(text, typeof(TPropType)))
             return Task.FromResult(defaultValue);
         return Task.FromResult(ValueConverter.FromText<TPropType>(text));
@@ -27,34 +33,14 @@ public class GenericAttributeService : IGenericAttributeService
 
     public Task SaveAttributeAsync<TPropType>(BaseEntity entity, string key, TPropType value, int storeId = 0)
     {
-        ArgumentNullException.ThrowIfNull(entity);
+        var attributeKey = MakeKey(entity, key, storeId);
         var text = ValueConverter.ToText(value);
         lock (_lock)
         {
-            var attribute = Find(entity, key, storeId);
             if (string.IsNullOrWhiteSpace(text))
-            {
-                if (attribute != null)
-                    _attributes.Remove(attribute);
-            }
-            else if (attribute != null)
-            {
-                attribute.Value = text;
-                attribute.CreatedOrUpdatedDateUTC = DateTime.UtcNow;
-            }
+                _attributes.Remove(attributeKey);
             else
-            {
-                _attributes.Add(new GenericAttribute
-                {
-                    Id = _nextId++,
-                    EntityId = entity.Id,
-                    KeyGroup = entity.GetType().Name,
-                    Key = key,
-                    Value = text,
-                    StoreId = storeId,
-                    CreatedOrUpdatedDateUTC = DateTime.UtcNow
-                });
-            }
+                _attributes[attributeKey] = text;
         }
         return Task.CompletedTask;
     }

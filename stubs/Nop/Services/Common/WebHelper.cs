@@ -5,41 +5,23 @@ using Nop.Core;
 
 namespace Nop.Services.Common;
 
-public class WebHelper : IWebHelper
+public class WebHelper(IHttpContextAccessor httpContextAccessor, IStoreContext storeContext) : IWebHelper
 {
-    private readonly IHttpContextAccessor _httpContextAccessor;
-    private readonly IStoreContext _storeContext;
+    private HttpRequest Request => httpContextAccessor?.HttpContext?.Request is { Host.HasValue: true } request ? request : null;
 
-    public WebHelper(IHttpContextAccessor httpContextAccessor, IStoreContext storeContext)
-    {
-        _httpContextAccessor = httpContextAccessor;
-        _storeContext = storeContext;
-    }
+    private string StoreUrl() => storeContext.GetCurrentStoreAsync().GetAwaiter().GetResult().Url.TrimEnd('/') + "/";
 
-    private HttpRequest Request => _httpContextAccessor?.HttpContext?.Request;
+    public string GetStoreHost(bool useSsl) => Request == null
+        ? StoreUrl()
+        : $"{(useSsl ? Uri.UriSchemeHttps : Uri.UriSchemeHttp)}{Uri.SchemeDelimiter}{Request.Host.Value}/";
 
-    private string StoreUrl() => _storeContext.GetCurrentStoreAsync().GetAwaiter().GetResult().Url.TrimEnd('/') + "/";
-
-    public string GetStoreHost(bool useSsl)
-    {
-        var request = Request;
-        if (request == null || !request.Host.HasValue)
-            return StoreUrl();
-        return $"{(useSsl ? Uri.UriSchemeHttps : Uri.UriSchemeHttp)}{Uri.SchemeDelimiter}{request.Host.Value}/";
-    }
-
-    public string GetStoreLocation(bool? useSsl = null)
-    {
-        var request = Request;
-        if (request == null || !request.Host.HasValue)
-            return StoreUrl();
-        var location = GetStoreHost(useSsl ?? request.IsHttps).TrimEnd('/') + request.PathBase;
-        return location.TrimEnd('/') + "/";
-    }
+    public string GetStoreLocation(bool? useSsl = null) => Request == null
+        ? StoreUrl()
+        : (GetStoreHost(useSsl ?? Request.IsHttps).TrimEnd('/') + Request.PathBase).TrimEnd('/') + "/";
 
     public string GetCurrentIpAddress()
     {
-        var address = _httpContextAccessor?.HttpContext?.Connection.RemoteIpAddress;
+        var address = httpContextAccessor?.HttpContext?.Connection.RemoteIpAddress;
         if (address == null)
             return string.Empty;
         if (address.IsIPv4MappedToIPv6)
@@ -47,16 +29,5 @@ public class WebHelper : IWebHelper
         if (address.Equals(IPAddress.IPv6Loopback))
             address = IPAddress.Loopback;
         return address.ToString();
-    }
-
-    public string GetThisPageUrl(bool includeQueryString)
-    {
-        var request = Request;
-        if (request == null || !request.Host.HasValue)
-            return string.Empty;
-        var url = $"{GetStoreHost(request.IsHttps).TrimEnd('/')}{request.PathBase}{request.Path}";
-        if (includeQueryString)
-            url += request.QueryString;
-        return url;
     }
 }

@@ -1,71 +1,49 @@
-// Stand-in for nopCommerce 4.70: Nop.Web.Framework.WebWorkContext, the IWorkContext of a request (one seeded customer; language and currency kept in the session).
+// Stand-in for nopCommerce 4.70: Nop.Web.Framework's WebStoreContext and WebWorkContext (one store, one seeded customer, English, the currency kept in the session).
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
 using Nop.Core;
 using Nop.Core.Domain.Customers;
 using Nop.Core.Domain.Directory;
 using Nop.Core.Domain.Localization;
+using Nop.Core.Domain.Stores;
 using Nop.Services.Customers;
 using Nop.Services.Directory;
 using Nop.Services.Localization;
 
 namespace Nop.Services.Common;
 
-public class WebWorkContext : IWorkContext
+public class WebStoreContext : IStoreContext
 {
-    public const string WorkingCurrencySessionKey = "Nop.WorkingCurrencyId";
-    public const string WorkingLanguageSessionKey = "Nop.WorkingLanguageId";
+    private readonly Store _store = NopSeedData.Store();
 
-    private readonly IHttpContextAccessor _httpContextAccessor;
-    private readonly ICustomerService _customerService;
-    private readonly ILanguageService _languageService;
-    private readonly ICurrencyService _currencyService;
+    public Task<Store> GetCurrentStoreAsync() => Task.FromResult(_store);
+
+    public Task<int> GetActiveStoreScopeConfigurationAsync() => Task.FromResult(0);
+}
+
+public class WebWorkContext(IHttpContextAccessor httpContextAccessor, ICustomerService customerService,
+    ILanguageService languageService, ICurrencyService currencyService) : IWorkContext
+{
+    private const string WorkingCurrencySessionKey = "Nop.WorkingCurrencyId";
+
     // used when there is no request (and so no session)
     private int _currencyIdWithoutSession = NopSeedData.TryCurrencyId;
 
-    public WebWorkContext(IHttpContextAccessor httpContextAccessor, ICustomerService customerService,
-        ILanguageService languageService, ICurrencyService currencyService)
-    {
-        _httpContextAccessor = httpContextAccessor;
-        _customerService = customerService;
-        _languageService = languageService;
-        _currencyService = currencyService;
-    }
+    private ISession Session => httpContextAccessor?.HttpContext?.Features.Get<ISessionFeature>()?.Session;
 
-    private ISession Session => _httpContextAccessor?.HttpContext?.Features.Get<ISessionFeature>()?.Session;
+    public Task<Customer> GetCurrentCustomerAsync() => customerService.GetCustomerByIdAsync(NopSeedData.CustomerId);
 
-    public Task<Customer> GetCurrentCustomerAsync() => _customerService.GetCustomerByIdAsync(NopSeedData.CustomerId);
+    public Task<Language> GetWorkingLanguageAsync() => languageService.GetLanguageByIdAsync(NopSeedData.EnglishLanguageId);
 
-    public async Task<Language> GetWorkingLanguageAsync()
-    {
-        var languageId = Session?.GetInt32(WorkingLanguageSessionKey) ?? NopSeedData.EnglishLanguageId;
-        return await _languageService.GetLanguageByIdAsync(languageId)
-            ?? await _languageService.GetLanguageByIdAsync(NopSeedData.EnglishLanguageId);
-    }
-
-    /// <summary>Sets the working language of this session</summary>
-    public Task SetWorkingLanguageAsync(Language language)
-    {
-        ArgumentNullException.ThrowIfNull(language);
-        Session?.SetInt32(WorkingLanguageSessionKey, language.Id);
-        return Task.CompletedTask;
-    }
-
-    public async Task<Currency> GetWorkingCurrencyAsync()
-    {
-        var session = Session;
-        var currencyId = session != null
+    public Task<Currency> GetWorkingCurrencyAsync() =>
+        currencyService.GetCurrencyByIdAsync(Session is { } session
             ? session.GetInt32(WorkingCurrencySessionKey) ?? NopSeedData.TryCurrencyId
-            : _currencyIdWithoutSession;
-        return await _currencyService.GetCurrencyByIdAsync(currencyId)
-            ?? await _currencyService.GetPrimaryStoreCurrencyAsync();
-    }
+            : _currencyIdWithoutSession);
 
     public Task SetWorkingCurrencyAsync(Currency currency)
     {
         ArgumentNullException.ThrowIfNull(currency);
-        var session = Session;
-        if (session != null)
+        if (Session is { } session)
             session.SetInt32(WorkingCurrencySessionKey, currency.Id);
         else
             _currencyIdWithoutSession = currency.Id;

@@ -1,4 +1,4 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Configuration.SettingService, keeping the settings in memory.
+// Stand-in for nopCommerce 4.70: Nop.Services.Configuration's ISettingService, keeping the settings in memory.
 using System.Linq.Expressions;
 using System.Reflection;
 using Nop.Core.Configuration;
@@ -6,47 +6,49 @@ using Nop.Core.Domain.Messages;
 
 namespace Nop.Services.Configuration;
 
+public interface ISettingService
+{
+    Task<T> LoadSettingAsync<T>(int storeId = 0) where T : ISettings, new();
+    T LoadSetting<T>(int storeId = 0) where T : ISettings, new();
+    Task SaveSettingAsync<T>(T settings, int storeId = 0) where T : ISettings, new();
+    T GetSettingByKey<T>(string key, T defaultValue = default, int storeId = 0, bool loadSharedValueIfNotFound = false);
+    Task<bool> SettingExistsAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, int storeId = 0) where T : ISettings, new();
+    Task SaveSettingOverridablePerStoreAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, bool overrideForStore, int storeId = 0, bool clearCache = true) where T : ISettings, new();
+    Task DeleteSettingAsync<T>() where T : ISettings, new();
+    Task ClearCacheAsync();
+}
+
 public class SettingService : ISettingService
 {
     // (key in lower case, store id) -> value text
     private readonly Dictionary<(string Key, int StoreId), string> _settings = new();
-    private readonly object _lock = new();
 
     public SettingService()
     {
-        SetValue($"{nameof(EmailAccountSettings)}.{nameof(EmailAccountSettings.DefaultEmailAccountId)}",
-            NopSeedData.EmailAccountId.ToString(), 0);
+        SetValue($"{nameof(EmailAccountSettings)}.{nameof(EmailAccountSettings.DefaultEmailAccountId)}", NopSeedData.EmailAccountId.ToString(), 0);
     }
 
     private static (string, int) MakeKey(string key, int storeId) => (key.Trim().ToLowerInvariant(), storeId);
 
     private void SetValue(string key, string value, int storeId)
     {
-        lock (_lock)
+        lock (_settings)
             _settings[MakeKey(key, storeId)] = value;
     }
 
     private string GetValue(string key, int storeId, bool loadSharedValueIfNotFound)
     {
-        lock (_lock)
-        {
-            if (_settings.TryGetValue(MakeKey(key, storeId), out var value))
-                return value;
-            if (storeId > 0 && loadSharedValueIfNotFound && _settings.TryGetValue(MakeKey(key, 0), out value))
-                return value;
-            return null;
-        }
+        lock (_settings)
+            return _settings.GetValueOrDefault(MakeKey(key, storeId))
+                ?? (storeId > 0 && loadSharedValueIfNotFound ? _settings.GetValueOrDefault(MakeKey(key, 0)) : null);
     }
 
-    private static IEnumerable<PropertyInfo> SettingProperties<T>() =>
-        typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite);
+    private static IEnumerable<PropertyInfo> SettingProperties<T>() => typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite);
 
-    private static string GetKey<T, TPropType>(Expression<Func<T, TPropType>> keySelector)
-    {
-        if (keySelector.Body is not MemberExpression member || member.Member is not PropertyInfo property)
-            throw new ArgumentException("Expression must select a property", nameof(keySelector));
-        return $"{typeof(T).Name}.{property.Name}";
-    }
+    private static string GetKey<T, TPropType>(Expression<Func<T, TPropType>> keySelector) =>
+        keySelector.Body is MemberExpression { Member: PropertyInfo property }
+            ? $"{typeof(T).Name}.{property.Name}"
+            : throw new ArgumentException("Expression must select a property", nameof(keySelector));
 
     public T LoadSetting<T>(int storeId = 0) where T : ISettings, new()
     {
@@ -54,15 +56,13 @@ public class SettingService : ISettingService
         foreach (var property in SettingProperties<T>())
         {
             var text = GetValue($"{typeof(T).Name}.{property.Name}", storeId, true);
-            if (text == null || !ValueConverter.CanConvert(text, property.PropertyType))
-                continue;
-            property.SetValue(settings, ValueConverter.FromText(text, property.PropertyType));
+            if (text != null && ValueConverter.CanConvert(text, property.PropertyType))
+                property.SetValue(settings, ValueConverter.FromText(text, property.PropertyType));
         }
         return settings;
     }
 
-    public Task<T> LoadSettingAsync<T>(int storeId = 0) where T : ISettings, new() =>
-        Task.FromResult(LoadSetting<T>(storeId));
+    public Task<T> LoadSettingAsync<T>(int storeId = 0) where T : ISettings, new() => Task.FromResult(LoadSetting<T>(storeId));
 
     public Task SaveSettingAsync<T>(T settings, int storeId = 0) where T : ISettings, new()
     {
@@ -71,60 +71,37 @@ public class SettingService : ISettingService
         return Task.CompletedTask;
     }
 
-    public Task SaveSettingAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, int storeId = 0, bool clearCache = true) where T : ISettings, new()
-    {
-        SetValue(GetKey(keySelector), ValueConverter.ToText(keySelector.Compile()(settings)), storeId);
-        return Task.CompletedTask;
-    }
-
     public T GetSettingByKey<T>(string key, T defaultValue = default, int storeId = 0, bool loadSharedValueIfNotFound = false)
     {
-        if (string.IsNullOrEmpty(key))
-            return defaultValue;
-        var text = GetValue(key, storeId, loadSharedValueIfNotFound);
-        if (text == null || !ValueConverter.CanConvert(text, typeof(T)))
-            return defaultValue;
-        return ValueConverter.FromText<T>(text);
-    }
-
-    public Task SetSettingAsync<T>(string key, T value, int storeId = 0, bool clearCache = true)
-    {
-        SetValue(key, ValueConverter.ToText(value), storeId);
-        return Task.CompletedTask;
+        var text = string.IsNullOrEmpty(key) ? null : GetValue(key, storeId, loadSharedValueIfNotFound);
+        return text == null || !ValueConverter.CanConvert(text, typeof(T)) ? defaultValue : ValueConverter.FromText<T>(text);
     }
 
     public Task<bool> SettingExistsAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, int storeId = 0) where T : ISettings, new()
     {
-        lock (_lock)
+        lock (_settings)
             return Task.FromResult(_settings.ContainsKey(MakeKey(GetKey(keySelector), storeId)));
     }
 
-    public async Task SaveSettingOverridablePerStoreAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, bool overrideForStore, int storeId = 0, bool clearCache = true) where T : ISettings, new()
+    public Task SaveSettingOverridablePerStoreAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, bool overrideForStore, int storeId = 0, bool clearCache = true) where T : ISettings, new()
     {
+        var key = GetKey(keySelector);
         if (overrideForStore || storeId == 0)
-            await SaveSettingAsync(settings, keySelector, storeId, clearCache);
-        else if (storeId > 0)
-            await DeleteSettingAsync(settings, keySelector, storeId);
+            SetValue(key, ValueConverter.ToText(keySelector.Compile()(settings)), storeId);
+        else
+            lock (_settings)
+                _settings.Remove(MakeKey(key, storeId));
+        return Task.CompletedTask;
     }
 
     public Task DeleteSettingAsync<T>() where T : ISettings, new()
     {
         var prefix = (typeof(T).Name + ".").ToLowerInvariant();
-        lock (_lock)
-        {
+        lock (_settings)
             foreach (var key in _settings.Keys.Where(k => k.Key.StartsWith(prefix, StringComparison.Ordinal)).ToList())
                 _settings.Remove(key);
-        }
         return Task.CompletedTask;
     }
 
-    public Task DeleteSettingAsync<T, TPropType>(T settings, Expression<Func<T, TPropType>> keySelector, int storeId = 0) where T : ISettings, new()
-    {
-        lock (_lock)
-            _settings.Remove(MakeKey(GetKey(keySelector), storeId));
-        return Task.CompletedTask;
-    }
-
-    /// <summary>Nothing is cached: every load reads the stored values</summary>
     public Task ClearCacheAsync() => Task.CompletedTask;
 }

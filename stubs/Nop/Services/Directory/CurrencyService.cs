@@ -1,30 +1,27 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Directory.CurrencyService over the seeded currencies.
+// Stand-in for nopCommerce 4.70: Nop.Services.Directory's ICurrencyService over the seeded currencies.
 using Nop.Core.Domain.Directory;
 
 namespace Nop.Services.Directory;
+
+public interface ICurrencyService
+{
+    Task<Currency> GetCurrencyByIdAsync(int currencyId);
+    Task<IList<Currency>> GetAllCurrenciesAsync(int storeId = 0);
+    Task<decimal> ConvertFromPrimaryStoreCurrencyAsync(decimal amount, Currency targetCurrency);
+}
 
 public class CurrencyService : ICurrencyService
 {
     private readonly List<Currency> _currencies = NopSeedData.Currencies();
 
-    public Task<Currency> GetCurrencyByIdAsync(int currencyId) =>
-        Task.FromResult(_currencies.FirstOrDefault(c => c.Id == currencyId));
+    public Task<Currency> GetCurrencyByIdAsync(int currencyId) => Task.FromResult(_currencies.FirstOrDefault(c => c.Id == currencyId));
 
-    public Task<Currency> GetCurrencyByCodeAsync(string currencyCode) =>
-        Task.FromResult(_currencies.FirstOrDefault(c => string.Equals(c.CurrencyCode, currencyCode, StringComparison.OrdinalIgnoreCase)));
+    public Task<IList<Currency>> GetAllCurrenciesAsync(int storeId = 0) => Task.FromResult<IList<Currency>>(_currencies.ToList());
 
-    public Task<IList<Currency>> GetAllCurrenciesAsync(bool showHidden = false, int storeId = 0) =>
-        Task.FromResult<IList<Currency>>(_currencies
-            .Where(c => showHidden || c.Published)
-            .OrderBy(c => c.DisplayOrder)
-            .ToList());
-
-    public Task<Currency> GetPrimaryStoreCurrencyAsync() => GetCurrencyByIdAsync(NopSeedData.TryCurrencyId);
-
-    public async Task<decimal> ConvertFromPrimaryStoreCurrencyAsync(decimal amount, Currency targetCurrency)
+    public Task<decimal> ConvertFromPrimaryStoreCurrencyAsync(decimal amount, Currency targetCurrency)
     {
         ArgumentNullException.ThrowIfNull(targetCurrency);
-        var primary = await GetPrimaryStoreCurrencyAsync();
-        return amount / primary.Rate * targetCurrency.Rate;
+        var primary = _currencies.First(c => c.Id == NopSeedData.TryCurrencyId);
+        return Task.FromResult(amount / primary.Rate * targetCurrency.Rate);
     }
 }

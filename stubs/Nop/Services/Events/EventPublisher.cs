@@ -1,21 +1,24 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Events.EventPublisher.
+// Stand-in for nopCommerce 4.70: Nop.Services.Events' IConsumer (a handler of a published event) and IEventPublisher.
 using Microsoft.Extensions.DependencyInjection;
 using Nop.Services.Logging;
 
 namespace Nop.Services.Events;
 
-public class EventPublisher : IEventPublisher
+public interface IConsumer<T>
 {
-    private readonly IServiceProvider _serviceProvider;
+    Task HandleEventAsync(T eventMessage);
+}
 
-    public EventPublisher(IServiceProvider serviceProvider)
-    {
-        _serviceProvider = serviceProvider;
-    }
+public interface IEventPublisher
+{
+    Task PublishAsync<TEvent>(TEvent @event);
+}
 
+public class EventPublisher(IServiceProvider serviceProvider) : IEventPublisher
+{
     public async Task PublishAsync<TEvent>(TEvent @event)
     {
-        foreach (var consumer in _serviceProvider.GetServices<IConsumer<TEvent>>())
+        foreach (var consumer in serviceProvider.GetServices<IConsumer<TEvent>>())
         {
             try
             {
@@ -23,9 +26,8 @@ public class EventPublisher : IEventPublisher
             }
             catch (Exception exception)
             {
-                // as nopCommerce does: a failing consumer is logged and the others still run
-                var logger = _serviceProvider.GetService<ILogger>();
-                if (logger != null)
+                // a failing consumer is logged; the others still run
+                if (serviceProvider.GetService<ILogger>() is { } logger)
                     await logger.ErrorAsync(exception.Message, exception);
             }
         }

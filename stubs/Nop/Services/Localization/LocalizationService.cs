@@ -1,80 +1,70 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Localization.LocalizationService, keeping the locale resources in memory.
+// Stand-in for nopCommerce 4.70: Nop.Services.Localization's ILanguageService over the seeded languages and ILocalizationService, keeping the locale resources in memory.
 using Nop.Core;
+using Nop.Core.Domain.Localization;
 
 namespace Nop.Services.Localization;
 
-public class LocalizationService : ILocalizationService
+public interface ILanguageService
 {
-    private readonly IWorkContext _workContext;
-    private readonly ILanguageService _languageService;
-    // (language id, key) -> text; keys compared without case
-    private readonly Dictionary<int, Dictionary<string, string>> _resources = new();
-    private readonly object _lock = new();
+    Task<IList<Language>> GetAllLanguagesAsync();
+    Task<Language> GetLanguageByIdAsync(int languageId);
+}
 
-    public LocalizationService(IWorkContext workContext, ILanguageService languageService)
+public interface ILocalizationService
+{
+    Task<string> GetResourceAsync(string resourceKey);
+    Task<string> GetResourceAsync(string resourceKey, int languageId);
+    Task AddOrUpdateLocaleResourceAsync(IDictionary<string, string> resources, int languageId);
+    Task DeleteLocaleResourcesAsync(string resourceNamePrefix);
+}
+
+public class LanguageService : ILanguageService
+{
+    private readonly List<Language> _languages = NopSeedData.Languages();
+
+    public Task<IList<Language>> GetAllLanguagesAsync() => Task.FromResult<IList<Language>>(_languages.ToList());
+
+    public Task<Language> GetLanguageByIdAsync(int languageId) => Task.FromResult(_languages.FirstOrDefault(l => l.Id == languageId));
+}
+
+public class LocalizationService(IWorkContext workContext) : ILocalizationService
+{
+    // language id -> key (compared without case) -> text
+    private readonly Dictionary<int, Dictionary<string, string>> _resources = new()
     {
-        _workContext = workContext;
-        _languageService = languageService;
-        Add(NopSeedData.EnglishLanguageId, NopSeedData.EnglishResources());
-        Add(NopSeedData.TurkishLanguageId, NopSeedData.TurkishResources());
+        [NopSeedData.EnglishLanguageId] = new(NopSeedData.EnglishResources(), StringComparer.OrdinalIgnoreCase),
+        [NopSeedData.TurkishLanguageId] = new(NopSeedData.TurkishResources(), StringComparer.OrdinalIgnoreCase)
+    };
+
+    public async Task<string> GetResourceAsync(string resourceKey) =>
+        await GetResourceAsync(resourceKey, (await workContext.GetWorkingLanguageAsync()).Id);
+
+    public Task<string> GetResourceAsync(string resourceKey, int languageId)
+    {
+        lock (_resources)
+            return Task.FromResult(_resources.GetValueOrDefault(languageId)?.GetValueOrDefault((resourceKey ?? string.Empty).Trim()) ?? resourceKey);
     }
 
-    private void Add(int languageId, IDictionary<string, string> resources)
+    public Task AddOrUpdateLocaleResourceAsync(IDictionary<string, string> resources, int languageId)
     {
-        lock (_lock)
+        lock (_resources)
         {
             if (!_resources.TryGetValue(languageId, out var texts))
                 _resources[languageId] = texts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (var (key, value) in resources)
                 texts[key.Trim()] = value;
         }
-    }
-
-    private string Find(string resourceKey, int languageId)
-    {
-        var key = (resourceKey ?? string.Empty).Trim();
-        lock (_lock)
-        {
-            if (_resources.TryGetValue(languageId, out var texts) && texts.TryGetValue(key, out var value))
-                return value;
-        }
-        return null;
-    }
-
-    public async Task<string> GetResourceAsync(string resourceKey) =>
-        await GetResourceAsync(resourceKey, (await _workContext.GetWorkingLanguageAsync()).Id);
-
-    public Task<string> GetResourceAsync(string resourceKey, int languageId) =>
-        Task.FromResult(Find(resourceKey, languageId) ?? resourceKey);
-
-    public async Task AddOrUpdateLocaleResourceAsync(IDictionary<string, string> resources, int? languageId = null)
-    {
-        var languageIds = languageId.HasValue
-            ? new List<int> { languageId.Value }
-            : (await _languageService.GetAllLanguagesAsync(true)).Select(l => l.Id).ToList();
-        foreach (var id in languageIds)
-            Add(id, resources);
-    }
-
-    public Task DeleteLocaleResourcesAsync(string resourceNamePrefix, int? languageId = null)
-    {
-        lock (_lock)
-        {
-            foreach (var (id, texts) in _resources)
-            {
-                if (languageId.HasValue && languageId.Value != id)
-                    continue;
-                foreach (var key in texts.Keys.Where(k => k.StartsWith(resourceNamePrefix, StringComparison.OrdinalIgnoreCase)).ToList())
-                    texts.Remove(key);
-            }
-        }
         return Task.CompletedTask;
     }
 
-    public async Task<string> GetLocalizedEnumAsync<TEnum>(TEnum enumValue, int? languageId = null) where TEnum : struct
+    public Task DeleteLocaleResourcesAsync(string resourceNamePrefix)
     {
-        var key = $"Enums.{typeof(TEnum)}.{enumValue}";
-        var id = languageId ?? (await _workContext.GetWorkingLanguageAsync()).Id;
-        return Find(key, id) ?? enumValue.ToString();
+        lock (_resources)
+        {
+            foreach (var texts in _resources.Values)
+                foreach (var key in texts.Keys.Where(k => k.StartsWith(resourceNamePrefix, StringComparison.OrdinalIgnoreCase)).ToList())
+                    texts.Remove(key);
+        }
+        return Task.CompletedTask;
     }
 }

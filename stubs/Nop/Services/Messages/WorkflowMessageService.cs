@@ -1,4 +1,4 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Messages.WorkflowMessageService, queuing plain order mails from the default account.
+// Stand-in for nopCommerce 4.70: Nop.Services.Messages' e-mail account, mail queue (in memory, each mail written to the console) and the order mails from the default account.
 using Nop.Core;
 using Nop.Core.Domain.Messages;
 using Nop.Core.Domain.Orders;
@@ -7,45 +7,78 @@ using Nop.Services.Customers;
 
 namespace Nop.Services.Messages;
 
-public class WorkflowMessageService : IWorkflowMessageService
+public interface IEmailAccountService
 {
-    private readonly IQueuedEmailService _queuedEmailService;
-    private readonly IEmailAccountService _emailAccountService;
-    private readonly ISettingService _settingService;
-    private readonly ICustomerService _customerService;
-    private readonly IStoreContext _storeContext;
+    Task<EmailAccount> GetEmailAccountByIdAsync(int emailAccountId);
+}
 
-    public WorkflowMessageService(IQueuedEmailService queuedEmailService, IEmailAccountService emailAccountService,
-        ISettingService settingService, ICustomerService customerService, IStoreContext storeContext)
+public interface IQueuedEmailService
+{
+    Task InsertQueuedEmailAsync(QueuedEmail queuedEmail);
+    Task<IList<QueuedEmail>> GetAllQueuedEmailsAsync();
+}
+
+public interface IWorkflowMessageService
+{
+    Task<IList<int>> SendOrderPaidCustomerNotificationAsync(Order order, int languageId);
+    Task<IList<int>> SendOrderPaidStoreOwnerNotificationAsync(Order order, int languageId);
+    Task<IList<int>> SendOrderCancelledCustomerNotificationAsync(Order order, int languageId);
+}
+
+public class EmailAccountService : IEmailAccountService
+{
+    private readonly EmailAccount _account = NopSeedData.EmailAccount();
+
+    public Task<EmailAccount> GetEmailAccountByIdAsync(int emailAccountId) =>
+        Task.FromResult(emailAccountId == _account.Id ? _account : null);
+}
+
+public class QueuedEmailService : IQueuedEmailService
+{
+    private readonly List<QueuedEmail> _emails = new();
+
+    public Task InsertQueuedEmailAsync(QueuedEmail queuedEmail)
     {
-        _queuedEmailService = queuedEmailService;
-        _emailAccountService = emailAccountService;
-        _settingService = settingService;
-        _customerService = customerService;
-        _storeContext = storeContext;
+        ArgumentNullException.ThrowIfNull(queuedEmail);
+        lock (_emails)
+        {
+            queuedEmail.Id = _emails.Count + 1;
+            _emails.Add(queuedEmail);
+        }
+        Console.WriteLine($"Queued email {queuedEmail.Id}: from {queuedEmail.From} to {queuedEmail.To} <{queuedEmail.ToName}>: {queuedEmail.Subject}");
+        return Task.CompletedTask;
     }
 
+    public Task<IList<QueuedEmail>> GetAllQueuedEmailsAsync()
+    {
+        lock (_emails)
+            return Task.FromResult<IList<QueuedEmail>>(_emails.ToList());
+    }
+}
+
+public class WorkflowMessageService(IQueuedEmailService queuedEmailService, IEmailAccountService emailAccountService,
+    ISettingService settingService, ICustomerService customerService, IStoreContext storeContext) : IWorkflowMessageService
+{
     private async Task<IList<int>> QueueAsync(Order order, bool toStoreOwner, string subject, string text)
     {
         ArgumentNullException.ThrowIfNull(order);
-        var emailAccountId = (await _settingService.LoadSettingAsync<EmailAccountSettings>()).DefaultEmailAccountId;
-        var emailAccount = await _emailAccountService.GetEmailAccountByIdAsync(emailAccountId);
-        var store = await _storeContext.GetCurrentStoreAsync();
-        var customer = await _customerService.GetCustomerByIdAsync(order.CustomerId);
-
+        var emailAccountId = (await settingService.LoadSettingAsync<EmailAccountSettings>()).DefaultEmailAccountId;
+        var emailAccount = await emailAccountService.GetEmailAccountByIdAsync(emailAccountId);
+        var store = await storeContext.GetCurrentStoreAsync();
+        var customer = await customerService.GetCustomerByIdAsync(order.CustomerId);
         var email = new QueuedEmail
         {
             Priority = QueuedEmailPriority.High,
             From = emailAccount.Email,
             FromName = emailAccount.DisplayName,
             To = toStoreOwner ? emailAccount.Email : customer?.Email,
-            ToName = toStoreOwner ? emailAccount.DisplayName : await _customerService.GetCustomerFullNameAsync(customer),
+            ToName = toStoreOwner ? emailAccount.DisplayName : await customerService.GetCustomerFullNameAsync(customer),
             Subject = $"{store.Name}. {subject}",
             Body = $"<p><a href=\"{store.Url}\">{store.Name}</a></p><p>{text}</p>",
             CreatedOnUtc = DateTime.UtcNow,
             EmailAccountId = emailAccount.Id
         };
-        await _queuedEmailService.InsertQueuedEmailAsync(email);
+        await queuedEmailService.InsertQueuedEmailAsync(email);
         return new List<int> { email.Id };
     }
 

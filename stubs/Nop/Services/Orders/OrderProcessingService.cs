@@ -1,116 +1,81 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Orders.OrderProcessingService (placing, re-ordering, cancelling and refunding orders).
+// Stand-in for nopCommerce 4.70: Nop.Services.Orders' IOrderProcessingService (placing, re-ordering, cancelling and refunding orders) and PlaceOrderResult.
 using System.Globalization;
-using System.Xml.Linq;
 using Nop.Core;
 using Nop.Core.Domain.Orders;
 using Nop.Core.Domain.Payments;
-using Nop.Services.Catalog;
 using Nop.Services.Customers;
+using Nop.Services.Catalog;
 using Nop.Services.Messages;
 using Nop.Services.Payments;
 using Nop.Services.Security;
 
 namespace Nop.Services.Orders;
 
-public class OrderProcessingService : IOrderProcessingService
+public class PlaceOrderResult
 {
-    private readonly IOrderService _orderService;
-    private readonly IShoppingCartService _shoppingCartService;
-    private readonly IOrderTotalCalculationService _orderTotalCalculationService;
-    private readonly IPaymentPluginManager _paymentPluginManager;
-    private readonly IPaymentService _paymentService;
-    private readonly IEncryptionService _encryptionService;
-    private readonly ICustomerService _customerService;
-    private readonly IProductService _productService;
-    private readonly IWorkflowMessageService _workflowMessageService;
-    private readonly IWorkContext _workContext;
-    private readonly IStoreContext _storeContext;
+    public IList<string> Errors { get; set; } = new List<string>();
+    public bool Success => !Errors.Any();
+    public void AddError(string error) => Errors.Add(error);
+    public Order PlacedOrder { get; set; }
+}
 
-    public OrderProcessingService(IOrderService orderService, IShoppingCartService shoppingCartService,
-        IOrderTotalCalculationService orderTotalCalculationService, IPaymentPluginManager paymentPluginManager,
-        IPaymentService paymentService, IEncryptionService encryptionService, ICustomerService customerService,
-        IProductService productService, IWorkflowMessageService workflowMessageService,
-        IWorkContext workContext, IStoreContext storeContext)
+public interface IOrderProcessingService
+{
+    // card data is stored encrypted when the payment method allows it
+    Task<PlaceOrderResult> PlaceOrderAsync(ProcessPaymentRequest processPaymentRequest);
+    Task ReOrderAsync(Order order);
+    Task CancelOrderAsync(Order order, bool notifyCustomer);
+    Task<IList<string>> RefundAsync(Order order);
+}
+
+public class OrderProcessingService(IOrderService orderService, IShoppingCartService shoppingCartService,
+    IOrderTotalCalculationService orderTotalCalculationService, IPaymentPluginManager paymentPluginManager,
+    IPaymentService paymentService, IEncryptionService encryptionService, ICustomerService customerService,
+    IProductService productService, IWorkflowMessageService workflowMessageService,
+    IWorkContext workContext, IStoreContext storeContext) : IOrderProcessingService
+{
+    private Task AddNoteAsync(Order order, string note) =>
+        orderService.InsertOrderNoteAsync(new OrderNote { OrderId = order.Id, Note = note, CreatedOnUtc = DateTime.UtcNow });
+
+    private static PlaceOrderResult Failed(PlaceOrderResult result, params string[] errors)
     {
-        _orderService = orderService;
-        _shoppingCartService = shoppingCartService;
-        _orderTotalCalculationService = orderTotalCalculationService;
-        _paymentPluginManager = paymentPluginManager;
-        _paymentService = paymentService;
-        _encryptionService = encryptionService;
-        _customerService = customerService;
-        _productService = productService;
-        _workflowMessageService = workflowMessageService;
-        _workContext = workContext;
-        _storeContext = storeContext;
+        foreach (var error in errors)
+            result.AddError(error);
+        return result;
     }
-
-    private static string SerializeCustomValues(Dictionary<string, object> customValues)
-    {
-        if (customValues == null || customValues.Count == 0)
-            return null;
-        return new XElement("DictionarySerializer", customValues.Select(pair =>
-            new XElement("item", new XElement("key", pair.Key), new XElement("value", Convert.ToString(pair.Value, CultureInfo.InvariantCulture))))).ToString();
-    }
-
-    private Task AddNoteAsync(Order order, string note) => _orderService.InsertOrderNoteAsync(new OrderNote
-    {
-        OrderId = order.Id,
-        Note = note,
-        DisplayToCustomer = false,
-        CreatedOnUtc = DateTime.UtcNow
-    });
 
     public async Task<PlaceOrderResult> PlaceOrderAsync(ProcessPaymentRequest processPaymentRequest)
     {
         ArgumentNullException.ThrowIfNull(processPaymentRequest);
         var result = new PlaceOrderResult();
-
         if (processPaymentRequest.CustomerId == 0)
-            processPaymentRequest.CustomerId = (await _workContext.GetCurrentCustomerAsync()).Id;
+            processPaymentRequest.CustomerId = (await workContext.GetCurrentCustomerAsync()).Id;
         if (processPaymentRequest.StoreId == 0)
-            processPaymentRequest.StoreId = (await _storeContext.GetCurrentStoreAsync()).Id;
-        await _paymentService.GenerateOrderGuidAsync(processPaymentRequest);
+            processPaymentRequest.StoreId = (await storeContext.GetCurrentStoreAsync()).Id;
+        await paymentService.GenerateOrderGuidAsync(processPaymentRequest);
 
-        var customer = await _customerService.GetCustomerByIdAsync(processPaymentRequest.CustomerId);
+        var customer = await customerService.GetCustomerByIdAsync(processPaymentRequest.CustomerId);
         if (customer == null)
-        {
-            result.AddError("Customer is not set");
-            return result;
-        }
-
-        var cart = await _shoppingCartService.GetShoppingCartAsync(customer, ShoppingCartType.ShoppingCart, processPaymentRequest.StoreId);
+            return Failed(result, "Customer is not set");
+        var cart = await shoppingCartService.GetShoppingCartAsync(customer, ShoppingCartType.ShoppingCart, processPaymentRequest.StoreId);
         if (!cart.Any())
-        {
-            result.AddError("Cart is empty");
-            return result;
-        }
-
-        var paymentMethod = await _paymentPluginManager.LoadPluginBySystemNameAsync(processPaymentRequest.PaymentMethodSystemName);
+            return Failed(result, "Cart is empty");
+        var paymentMethod = await paymentPluginManager.LoadPluginBySystemNameAsync(processPaymentRequest.PaymentMethodSystemName);
         if (paymentMethod == null)
-        {
-            result.AddError("Payment method couldn't be loaded");
-            return result;
-        }
+            return Failed(result, "Payment method couldn't be loaded");
 
-        var subTotal = await _orderTotalCalculationService.GetShoppingCartSubTotalAsync(cart);
-        var (cartTotal, _, _, _, _, _) = await _orderTotalCalculationService.GetShoppingCartTotalAsync(cart);
+        var (cartTotal, _, _, _, _, _) = await orderTotalCalculationService.GetShoppingCartTotalAsync(cart);
+        var subTotal = cartTotal ?? decimal.Zero;
         var fee = await paymentMethod.GetAdditionalHandlingFeeAsync(cart);
-        var orderTotal = (cartTotal ?? decimal.Zero) + fee;
-        processPaymentRequest.OrderTotal = orderTotal;
+        processPaymentRequest.OrderTotal = subTotal + fee;
 
         var paymentResult = await paymentMethod.ProcessPaymentAsync(processPaymentRequest);
         if (paymentResult == null || !paymentResult.Success)
-        {
-            foreach (var error in paymentResult?.Errors ?? new List<string> { "Payment failed" })
-                result.AddError($"Payment error: {error}");
-            return result;
-        }
+            return Failed(result, (paymentResult?.Errors ?? new List<string> { "Payment failed" }).Select(error => $"Payment error: {error}").ToArray());
 
-        var storeCard = paymentResult.AllowStoringCreditCardNumber;
-        string Card(string value) => storeCard ? _encryptionService.EncryptText(value ?? string.Empty) : string.Empty;
-        var currency = await _workContext.GetWorkingCurrencyAsync();
-
+        string Card(string value) =>
+            paymentResult.AllowStoringCreditCardNumber ? encryptionService.EncryptText(value ?? string.Empty) : string.Empty;
+        var currency = await workContext.GetWorkingCurrencyAsync();
         var order = new Order
         {
             OrderGuid = processPaymentRequest.OrderGuid,
@@ -120,47 +85,24 @@ public class OrderProcessingService : IOrderProcessingService
             PaymentStatus = paymentResult.NewPaymentStatus,
             PaymentMethodSystemName = processPaymentRequest.PaymentMethodSystemName,
             CustomerCurrencyCode = currency.CurrencyCode,
-            CurrencyRate = currency.Rate,
             OrderSubtotalInclTax = subTotal,
             PaymentMethodAdditionalFeeInclTax = fee,
-            OrderTotal = orderTotal,
-            CardType = Card(processPaymentRequest.CreditCardType),
-            CardName = Card(processPaymentRequest.CreditCardName),
+            OrderTotal = processPaymentRequest.OrderTotal,
             CardNumber = Card(processPaymentRequest.CreditCardNumber),
-            MaskedCreditCardNumber = _encryptionService.EncryptText(_paymentService.GetMaskedCreditCardNumber(processPaymentRequest.CreditCardNumber)),
             CardCvv2 = Card(processPaymentRequest.CreditCardCvv2),
             CardExpirationMonth = Card(processPaymentRequest.CreditCardExpireMonth.ToString(CultureInfo.InvariantCulture)),
             CardExpirationYear = Card(processPaymentRequest.CreditCardExpireYear.ToString(CultureInfo.InvariantCulture)),
-            AuthorizationTransactionId = paymentResult.AuthorizationTransactionId,
-            AuthorizationTransactionCode = paymentResult.AuthorizationTransactionCode,
-            AuthorizationTransactionResult = paymentResult.AuthorizationTransactionResult,
-            CaptureTransactionId = paymentResult.CaptureTransactionId,
-            CustomValuesXml = SerializeCustomValues(processPaymentRequest.CustomValues),
             PaidDateUtc = paymentResult.NewPaymentStatus == PaymentStatus.Paid ? DateTime.UtcNow : null,
             CreatedOnUtc = DateTime.UtcNow
         };
-        await _orderService.InsertOrderAsync(order);
+        await orderService.InsertOrderAsync(order);
         order.CustomOrderNumber = order.Id.ToString(CultureInfo.InvariantCulture);
-        await _orderService.UpdateOrderAsync(order);
-
+        await orderService.UpdateOrderAsync(order);
         foreach (var item in cart)
-        {
-            var product = await _productService.GetProductByIdAsync(item.ProductId);
-            var unitPrice = product?.Price ?? decimal.Zero;
-            await _orderService.InsertOrderItemAsync(new OrderItem
-            {
-                OrderItemGuid = Guid.NewGuid(),
-                OrderId = order.Id,
-                ProductId = item.ProductId,
-                Quantity = item.Quantity,
-                UnitPriceInclTax = unitPrice,
-                PriceInclTax = unitPrice * item.Quantity
-            });
-        }
+            await orderService.InsertOrderItemAsync(new OrderItem { OrderId = order.Id, ProductId = item.ProductId, Quantity = item.Quantity });
 
-        await _shoppingCartService.ClearShoppingCartAsync(customer, processPaymentRequest.StoreId);
+        await shoppingCartService.ClearShoppingCartAsync(customer, processPaymentRequest.StoreId);
         await AddNoteAsync(order, "Order placed");
-
         result.PlacedOrder = order;
         return result;
     }
@@ -168,12 +110,10 @@ public class OrderProcessingService : IOrderProcessingService
     public async Task ReOrderAsync(Order order)
     {
         ArgumentNullException.ThrowIfNull(order);
-        var customer = await _customerService.GetCustomerByIdAsync(order.CustomerId);
-        foreach (var item in await _orderService.GetOrderItemsAsync(order.Id))
-        {
-            var product = await _productService.GetProductByIdAsync(item.ProductId);
-            await _shoppingCartService.AddToCartAsync(customer, product, ShoppingCartType.ShoppingCart, order.StoreId, item.Quantity);
-        }
+        var customer = await customerService.GetCustomerByIdAsync(order.CustomerId);
+        foreach (var item in await orderService.GetOrderItemsAsync(order.Id))
+            await shoppingCartService.AddToCartAsync(customer, await productService.GetProductByIdAsync(item.ProductId),
+                ShoppingCartType.ShoppingCart, order.StoreId, item.Quantity);
     }
 
     public async Task CancelOrderAsync(Order order, bool notifyCustomer)
@@ -182,20 +122,20 @@ public class OrderProcessingService : IOrderProcessingService
         if (order.OrderStatus == OrderStatus.Cancelled)
             return;
         order.OrderStatus = OrderStatus.Cancelled;
-        await _orderService.UpdateOrderAsync(order);
+        await orderService.UpdateOrderAsync(order);
         await AddNoteAsync(order, "Order has been cancelled");
         if (notifyCustomer)
-            await _workflowMessageService.SendOrderCancelledCustomerNotificationAsync(order, (await _workContext.GetWorkingLanguageAsync()).Id);
+            await workflowMessageService.SendOrderCancelledCustomerNotificationAsync(order, (await workContext.GetWorkingLanguageAsync()).Id);
     }
 
     public async Task<IList<string>> RefundAsync(Order order)
     {
         ArgumentNullException.ThrowIfNull(order);
-        var paymentMethod = await _paymentPluginManager.LoadPluginBySystemNameAsync(order.PaymentMethodSystemName);
+        var paymentMethod = await paymentPluginManager.LoadPluginBySystemNameAsync(order.PaymentMethodSystemName);
         if (paymentMethod == null || !paymentMethod.SupportRefund)
             return new List<string> { "Cannot do refund for order." };
 
-        var request = new RefundPaymentRequest { Order = order, AmountToRefund = order.OrderTotal, IsPartialRefund = false };
+        var request = new RefundPaymentRequest { Order = order, AmountToRefund = order.OrderTotal };
         RefundPaymentResult refundResult;
         try
         {
@@ -215,7 +155,7 @@ public class OrderProcessingService : IOrderProcessingService
 
         order.RefundedAmount += request.AmountToRefund;
         order.PaymentStatus = refundResult.NewPaymentStatus;
-        await _orderService.UpdateOrderAsync(order);
+        await orderService.UpdateOrderAsync(order);
         await AddNoteAsync(order, $"Order has been refunded. Amount = {request.AmountToRefund.ToString("0.00", CultureInfo.InvariantCulture)}");
         return new List<string>();
     }

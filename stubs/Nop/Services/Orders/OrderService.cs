@@ -1,8 +1,22 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Orders.OrderService, keeping orders, their items and notes in memory.
+// Stand-in for nopCommerce 4.70: Nop.Services.Orders' IOrderService, keeping orders, their items and notes in memory.
 using Nop.Core;
 using Nop.Core.Domain.Orders;
 
 namespace Nop.Services.Orders;
+
+public interface IOrderService
+{
+    Task<Order> GetOrderByIdAsync(int orderId);
+    Task<Order> GetOrderByGuidAsync(Guid orderGuid);
+    Task<Order> GetOrderByCustomOrderNumberAsync(string customOrderNumber);
+    Task<IPagedList<Order>> SearchOrdersAsync();
+    Task InsertOrderAsync(Order order);
+    Task UpdateOrderAsync(Order order);
+    Task<IList<OrderItem>> GetOrderItemsAsync(int orderId);
+    Task InsertOrderItemAsync(OrderItem orderItem);
+    Task<IList<OrderNote>> GetOrderNotesByOrderIdAsync(int orderId);
+    Task InsertOrderNoteAsync(OrderNote orderNote);
+}
 
 public class OrderService : IOrderService
 {
@@ -11,7 +25,22 @@ public class OrderService : IOrderService
     private readonly List<OrderNote> _orderNotes = new();
     private readonly object _lock = new();
 
-    private static int NextId<T>(List<T> list) where T : BaseEntity => list.Count == 0 ? 1 : list.Max(e => e.Id) + 1;
+    private Task InsertAsync<T>(List<T> list, T entity) where T : BaseEntity
+    {
+        ArgumentNullException.ThrowIfNull(entity);
+        lock (_lock)
+        {
+            entity.Id = list.Count == 0 ? 1 : list.Max(e => e.Id) + 1;
+            list.Add(entity);
+        }
+        return Task.CompletedTask;
+    }
+
+    private Task<IList<T>> ListAsync<T>(IEnumerable<T> query)
+    {
+        lock (_lock)
+            return Task.FromResult<IList<T>>(query.ToList());
+    }
 
     private Task<Order> FindAsync(Func<Order, bool> predicate)
     {
@@ -27,30 +56,10 @@ public class OrderService : IOrderService
     public Task<Order> GetOrderByCustomOrderNumberAsync(string customOrderNumber) =>
         string.IsNullOrEmpty(customOrderNumber) ? Task.FromResult<Order>(null) : FindAsync(o => o.CustomOrderNumber == customOrderNumber);
 
-    public Task<IPagedList<Order>> SearchOrdersAsync(int storeId = 0, int customerId = 0, int pageIndex = 0, int pageSize = int.MaxValue)
-    {
-        List<Order> list;
-        lock (_lock)
-            list = _orders
-                .Where(o => !o.Deleted)
-                .Where(o => storeId == 0 || o.StoreId == storeId)
-                .Where(o => customerId == 0 || o.CustomerId == customerId)
-                .OrderByDescending(o => o.CreatedOnUtc)
-                .ThenByDescending(o => o.Id)
-                .ToList();
-        return Task.FromResult<IPagedList<Order>>(new PagedList<Order>(list, pageIndex, pageSize));
-    }
+    public async Task<IPagedList<Order>> SearchOrdersAsync() => new PagedList<Order>(await ListAsync(_orders
+        .Where(o => !o.Deleted).OrderByDescending(o => o.CreatedOnUtc).ThenByDescending(o => o.Id)), 0, int.MaxValue);
 
-    public Task InsertOrderAsync(Order order)
-    {
-        ArgumentNullException.ThrowIfNull(order);
-        lock (_lock)
-        {
-            order.Id = NextId(_orders);
-            _orders.Add(order);
-        }
-        return Task.CompletedTask;
-    }
+    public Task InsertOrderAsync(Order order) => InsertAsync(_orders, order);
 
     public Task UpdateOrderAsync(Order order)
     {
@@ -64,41 +73,12 @@ public class OrderService : IOrderService
         return Task.CompletedTask;
     }
 
-    public Task<IList<OrderItem>> GetOrderItemsAsync(int orderId)
-    {
-        lock (_lock)
-            return Task.FromResult<IList<OrderItem>>(_orderItems.Where(i => i.OrderId == orderId).ToList());
-    }
+    public Task<IList<OrderItem>> GetOrderItemsAsync(int orderId) => ListAsync(_orderItems.Where(i => i.OrderId == orderId));
 
-    public Task InsertOrderItemAsync(OrderItem orderItem)
-    {
-        ArgumentNullException.ThrowIfNull(orderItem);
-        lock (_lock)
-        {
-            orderItem.Id = NextId(_orderItems);
-            _orderItems.Add(orderItem);
-        }
-        return Task.CompletedTask;
-    }
+    public Task InsertOrderItemAsync(OrderItem orderItem) => InsertAsync(_orderItems, orderItem);
 
-    public Task<IList<OrderNote>> GetOrderNotesByOrderIdAsync(int orderId, bool? displayToCustomer = null)
-    {
-        lock (_lock)
-            return Task.FromResult<IList<OrderNote>>(_orderNotes
-                .Where(n => n.OrderId == orderId)
-                .Where(n => !displayToCustomer.HasValue || n.DisplayToCustomer == displayToCustomer.Value)
-                .OrderBy(n => n.CreatedOnUtc)
-                .ToList());
-    }
+    public Task<IList<OrderNote>> GetOrderNotesByOrderIdAsync(int orderId) =>
+        ListAsync(_orderNotes.Where(n => n.OrderId == orderId).OrderBy(n => n.CreatedOnUtc));
 
-    public Task InsertOrderNoteAsync(OrderNote orderNote)
-    {
-        ArgumentNullException.ThrowIfNull(orderNote);
-        lock (_lock)
-        {
-            orderNote.Id = NextId(_orderNotes);
-            _orderNotes.Add(orderNote);
-        }
-        return Task.CompletedTask;
-    }
+    public Task InsertOrderNoteAsync(OrderNote orderNote) => InsertAsync(_orderNotes, orderNote);
 }

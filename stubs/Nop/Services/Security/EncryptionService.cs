@@ -1,46 +1,57 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Security.EncryptionService, a reversible AES cipher keyed by the program's key.
+// Stand-in for nopCommerce 4.70: Nop.Services.Security's IEncryptionService (a reversible AES cipher keyed by the program's key), IPermissionService and StandardPermissionProvider.
 using System.Security.Cryptography;
 using System.Text;
-using Microsoft.Extensions.Configuration;
+using Nop.Core.Domain.Security;
 
 namespace Nop.Services.Security;
 
+public interface IEncryptionService
+{
+    string EncryptText(string plainText);
+    string DecryptText(string cipherText);
+}
+
+public interface IPermissionService
+{
+    Task<bool> AuthorizeAsync(PermissionRecord permission);
+}
+
+public static class StandardPermissionProvider
+{
+    public static readonly PermissionRecord ManagePaymentMethods = new() { SystemName = "ManagePaymentMethods" };
+    public static readonly PermissionRecord ManagePlugins = new() { SystemName = "ManagePlugins" };
+}
+
 public class EncryptionService : IEncryptionService
 {
-    /// <summary>Configuration key of the program's encryption key</summary>
-    public const string EncryptionKeyConfigurationKey = "Security:EncryptionKey";
-    public const string DefaultEncryptionKey = "stand-in-store-encryption-key";
+    private const string EncryptionKey = "stand-in-store-encryption-key";
 
-    private readonly string _encryptionKey;
-
-    public EncryptionService(IConfiguration configuration = null)
+    private static Aes CreateAes()
     {
-        var key = configuration?[EncryptionKeyConfigurationKey];
-        _encryptionKey = string.IsNullOrEmpty(key) ? DefaultEncryptionKey : key;
-    }
-
-    private Aes CreateAes(string encryptionPrivateKey)
-    {
-        var key = string.IsNullOrEmpty(encryptionPrivateKey) ? _encryptionKey : encryptionPrivateKey;
         var aes = Aes.Create();
-        aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes(key));
-        aes.IV = MD5.HashData(Encoding.UTF8.GetBytes(key));
+        aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes(EncryptionKey));
+        aes.IV = MD5.HashData(Encoding.UTF8.GetBytes(EncryptionKey));
         return aes;
     }
 
-    public string EncryptText(string plainText, string encryptionPrivateKey = "")
+    public string EncryptText(string plainText)
     {
         if (string.IsNullOrEmpty(plainText))
             return plainText ?? string.Empty;
-        using var aes = CreateAes(encryptionPrivateKey);
+        using var aes = CreateAes();
         return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV));
     }
 
-    public string DecryptText(string cipherText, string encryptionPrivateKey = "")
+    public string DecryptText(string cipherText)
     {
         if (string.IsNullOrEmpty(cipherText))
             return cipherText ?? string.Empty;
-        using var aes = CreateAes(encryptionPrivateKey);
+        using var aes = CreateAes();
         return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(cipherText), aes.IV));
     }
+}
+
+public class PermissionService : IPermissionService
+{
+    public Task<bool> AuthorizeAsync(PermissionRecord permission) => Task.FromResult(permission != null);
 }

@@ -1,4 +1,4 @@
-// Stand-in for nopCommerce 4.70: Nop.Services.Tax (the plug-in names the namespace; the stand-in store charges no tax, so nothing here is called).
+// Stand-in for nopCommerce 4.70: Nop.Services.Tax (the plug-in names the namespace only; the store charges no tax).
 namespace Nop.Services.Tax;
 
 public interface ITaxService

@@ -3,11 +3,7 @@ namespace Nop.Core.Domain.Customers;
 
 public class Customer : BaseEntity
 {
-    public Guid CustomerGuid { get; set; }
-    public string Username { get; set; }
     public string Email { get; set; }
     public string FirstName { get; set; }
     public string LastName { get; set; }
-    public bool Active { get; set; }
-    public DateTime CreatedOnUtc { get; set; }
 }

@@ -5,9 +5,6 @@ public class Currency : BaseEntity
 {
     public string Name { get; set; }
     public string CurrencyCode { get; set; }
-    /// <summary>Units of this currency for one unit of the primary currency</summary>
+    // units of this currency for one unit of the primary currency
     public decimal Rate { get; set; }
-    public string DisplayLocale { get; set; }
-    public bool Published { get; set; }
-    public int DisplayOrder { get; set; }
 }

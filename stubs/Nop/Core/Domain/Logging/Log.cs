@@ -1,19 +1,18 @@
-// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Logging.Log (a log entry).
+// Stand-in for nopCommerce 4.70: Nop.Core.Domain.Logging's Log (a log entry) and LogLevel.
 namespace Nop.Core.Domain.Logging;
 
 public class Log : BaseEntity
 {
-    public int LogLevelId { get; set; }
+    public LogLevel LogLevel { get; set; }
     public string ShortMessage { get; set; }
     public string FullMessage { get; set; }
-    public string IpAddress { get; set; }
     public int? CustomerId { get; set; }
-    public string PageUrl { get; set; }
     public DateTime CreatedOnUtc { get; set; }
+}
 
-    public LogLevel LogLevel
-    {
-        get => (LogLevel)LogLevelId;
-        set => LogLevelId = (int)value;
-    }
+public enum LogLevel
+{
+    Information = 20,
+    Warning = 30,
+    Error = 40
 }

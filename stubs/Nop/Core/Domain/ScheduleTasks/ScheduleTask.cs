@@ -4,13 +4,11 @@ namespace Nop.Core.Domain.ScheduleTasks;
 public class ScheduleTask : BaseEntity
 {
     public string Name { get; set; }
-    /// <summary>Run period in seconds</summary>
+    // run period in seconds
     public int Seconds { get; set; }
-    /// <summary>Type name of the IScheduleTask class</summary>
+    // type name of the IScheduleTask class
     public string Type { get; set; }
     public bool Enabled { get; set; }
-    public bool StopOnError { get; set; }
-    public DateTime? LastEnabledUtc { get; set; }
     public DateTime? LastStartUtc { get; set; }
     public DateTime? LastEndUtc { get; set; }
     public DateTime? LastSuccessUtc { get; set; }

@@ -5,6 +5,4 @@ public class Store : BaseEntity
 {
     public string Name { get; set; }
     public string Url { get; set; }
-    public string Hosts { get; set; }
-    public int DefaultLanguageId { get; set; }
 }

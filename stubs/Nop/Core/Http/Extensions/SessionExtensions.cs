@@ -4,23 +4,14 @@ using Newtonsoft.Json;
 
 namespace Nop.Core.Http.Extensions;
 
-/// <summary>
-/// Represents extensions of ISession
-/// </summary>
 public static class SessionExtensions
 {
-    /// <summary>
-    /// Stores value under key as JSON (null is stored as null)
-    /// </summary>
     public static async Task SetAsync<T>(this ISession session, string key, T value)
     {
         await session.LoadAsync();
         session.SetString(key, JsonConvert.SerializeObject(value));
     }
 
-    /// <summary>
-    /// Reads the value stored under key, or default when there is none
-    /// </summary>
     public static async Task<T> GetAsync<T>(this ISession session, string key)
     {
         await session.LoadAsync();

@@ -3,9 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace Nop.Web.Framework.Components;
 
-/// <summary>
-/// Base class for view components
-/// </summary>
 public abstract class NopViewComponent : ViewComponent
 {
 }

@@ -1,19 +1,26 @@
-// Stand-in for nopCommerce 4.70: Nop.Web.Framework.Controllers.BaseController, the base of the program's controllers.
+// Stand-in for nopCommerce 4.70: Nop.Web.Framework.Controllers' BaseController, BasePaymentController and FormValueRequiredAttribute.
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.ActionConstraints;
+using Microsoft.AspNetCore.Routing;
 using Nop.Web.Framework.Security;
 
 namespace Nop.Web.Framework.Controllers;
 
-/// <summary>
-/// Base controller
-/// </summary>
 public abstract class BaseController : Controller
 {
-    /// <summary>
-    /// Answers a request the current user may not make (403)
-    /// </summary>
-    protected virtual IActionResult AccessDeniedView()
+    protected virtual IActionResult AccessDeniedView() => new AccessDeniedResult();
+}
+
+public abstract class BasePaymentController : BaseController
+{
+}
+
+public class FormValueRequiredAttribute(params string[] submitButtonNames) : ActionMethodSelectorAttribute
+{
+    public override bool IsValidForRequest(RouteContext routeContext, ActionDescriptor action)
     {
-        return new AccessDeniedResult();
+        var request = routeContext.HttpContext.Request;
+        return request.HasFormContentType && submitButtonNames.Any(name => request.Form.ContainsKey(name));
     }
 }

@@ -1,12 +1,9 @@
-// Stand-in for nopCommerce 4.70: the access-denied answer of Nop.Web.Framework.Security.
+// Stand-in for nopCommerce 4.70: the access-denied answer of Nop.Web.Framework.Security (403).
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 
 namespace Nop.Web.Framework.Security;
 
-/// <summary>
-/// A 403 page for a user without the needed permission
-/// </summary>
 public class AccessDeniedResult : ContentResult
 {
     public AccessDeniedResult()

@@ -1,4 +1,4 @@
-// Stand-in for nopCommerce 4.70: Nop.Web.Framework.UI.NopHtmlHelper, the page's css and script parts (one per request).
+// Stand-in for nopCommerce 4.70: Nop.Web.Framework.UI's INopHtmlHelper and NopHtmlHelper (the page's css and scripts, one per request) and ResourceLocation.
 using System.Text;
 using System.Text.Encodings.Web;
 using Microsoft.AspNetCore.Html;
@@ -7,69 +7,59 @@ using Microsoft.AspNetCore.Routing;
 
 namespace Nop.Web.Framework.UI;
 
-/// <summary>
-/// Collects the css files and scripts of the current page and writes their tags
-/// </summary>
-public class NopHtmlHelper : INopHtmlHelper
+public enum ResourceLocation
 {
-    private readonly IHttpContextAccessor _httpContextAccessor;
+    Head,
+    Footer
+}
+
+public interface INopHtmlHelper
+{
+    void AddCssFileParts(string src);
+    void AddScriptParts(ResourceLocation location, string src);
+    IHtmlContent GenerateCssFiles();
+    IHtmlContent GenerateScripts(ResourceLocation location);
+    string GetRouteName();
+}
+
+public class NopHtmlHelper(IHttpContextAccessor httpContextAccessor) : INopHtmlHelper
+{
     private readonly List<string> _cssFiles = new();
     private readonly Dictionary<ResourceLocation, List<string>> _scripts = new();
 
-    public NopHtmlHelper(IHttpContextAccessor httpContextAccessor)
+    private static void Add(List<string> list, string src)
     {
-        _httpContextAccessor = httpContextAccessor;
+        if (!string.IsNullOrEmpty(src) && !list.Contains(src))
+            list.Add(src);
     }
 
-    public void AddCssFileParts(string src)
-    {
-        if (!string.IsNullOrEmpty(src) && !_cssFiles.Contains(src))
-            _cssFiles.Add(src);
-    }
+    public void AddCssFileParts(string src) => Add(_cssFiles, src);
 
     public void AddScriptParts(ResourceLocation location, string src)
     {
-        if (string.IsNullOrEmpty(src))
-            return;
-
         if (!_scripts.TryGetValue(location, out var scripts))
             _scripts[location] = scripts = new List<string>();
-        if (!scripts.Contains(src))
-            scripts.Add(src);
+        Add(scripts, src);
     }
 
-    public IHtmlContent GenerateCssFiles()
+    private IHtmlContent Generate(IEnumerable<string> sources, string format)
     {
         var html = new StringBuilder();
-        foreach (var src in _cssFiles)
-            html.AppendLine($"<link href=\"{HtmlEncoder.Default.Encode(ResolveUrl(src))}\" rel=\"stylesheet\" type=\"text/css\" />");
-
+        foreach (var src in sources)
+        {
+            // "~/" is the application's base path
+            var url = src.StartsWith("~/") ? $"{httpContextAccessor.HttpContext?.Request.PathBase}{src[1..]}" : src;
+            html.AppendLine(string.Format(format, HtmlEncoder.Default.Encode(url)));
+        }
         return new HtmlString(html.ToString());
     }
 
-    public IHtmlContent GenerateScripts(ResourceLocation location)
-    {
-        var html = new StringBuilder();
-        if (_scripts.TryGetValue(location, out var scripts))
-            foreach (var src in scripts)
-                html.AppendLine($"<script src=\"{HtmlEncoder.Default.Encode(ResolveUrl(src))}\"></script>");
+    public IHtmlContent GenerateCssFiles() =>
+        Generate(_cssFiles, "<link href=\"{0}\" rel=\"stylesheet\" type=\"text/css\" />");
 
-        return new HtmlString(html.ToString());
-    }
+    public IHtmlContent GenerateScripts(ResourceLocation location) =>
+        Generate(_scripts.GetValueOrDefault(location) ?? new List<string>(), "<script src=\"{0}\"></script>");
 
-    public string GetRouteName()
-    {
-        return _httpContextAccessor.HttpContext?.GetEndpoint()?.Metadata.GetMetadata<IRouteNameMetadata>()?.RouteName;
-    }
-
-    /// <summary>
-    /// Turns "~/" into the application's base path
-    /// </summary>
-    private string ResolveUrl(string src)
-    {
-        if (!src.StartsWith("~/"))
-            return src;
-
-        return $"{_httpContextAccessor.HttpContext?.Request.PathBase}{src[1..]}";
-    }
+    public string GetRouteName() =>
+        httpContextAccessor.HttpContext?.GetEndpoint()?.Metadata.GetMetadata<IRouteNameMetadata>()?.RouteName;
 }

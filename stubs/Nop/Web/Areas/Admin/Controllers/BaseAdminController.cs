@@ -5,9 +5,6 @@ using Nop.Web.Framework.Controllers;
 
 namespace Nop.Web.Areas.Admin.Controllers;
 
-/// <summary>
-/// Base controller of the admin area
-/// </summary>
 [Area(AreaNames.ADMIN)]
 public abstract class BaseAdminController : BaseController
 {

@@ -3,24 +3,11 @@ using Microsoft.AspNetCore.Mvc.Filters;
 
 namespace Nop.Web.Framework.Mvc.Filters;
 
-/// <summary>
-/// Sets the named bool action argument to whether the posted form holds the given key
-/// </summary>
-public class ParameterBasedOnFormNameAttribute : ActionFilterAttribute
+public class ParameterBasedOnFormNameAttribute(string formKeyName, string actionParameterName) : ActionFilterAttribute
 {
-    private readonly string _formKeyName;
-    private readonly string _actionParameterName;
-
-    public ParameterBasedOnFormNameAttribute(string formKeyName, string actionParameterName)
-    {
-        _formKeyName = formKeyName;
-        _actionParameterName = actionParameterName;
-    }
-
     public override void OnActionExecuting(ActionExecutingContext context)
     {
         var request = context.HttpContext.Request;
-        context.ActionArguments[_actionParameterName] =
-            request.HasFormContentType && request.Form.ContainsKey(_formKeyName);
+        context.ActionArguments[actionParameterName] = request.HasFormContentType && request.Form.ContainsKey(formKeyName);
     }
 }

@@ -3,12 +3,8 @@ using Microsoft.AspNetCore.Routing;
 
 namespace Nop.Web.Framework.Mvc.Routing;
 
-/// <summary>
-/// Route provider
-/// </summary>
 public interface IRouteProvider
 {
     void RegisterRoutes(IEndpointRouteBuilder endpointRouteBuilder);
-
     int Priority { get; }
 }
