@@ -32,7 +32,7 @@ public class OrderProcessingService(IOrderService orderService, IShoppingCartSer
     IOrderTotalCalculationService orderTotalCalculationService, IPaymentPluginManager paymentPluginManager,
     IPaymentService paymentService, IEncryptionService encryptionService, ICustomerService customerService,
     IProductService productService, IWorkflowMessageService workflowMessageService,
-    IWorkContext workContext, IStoreContext storeContext) : IOrderProcessingService
+    IWorkContext workContext) : IOrderProcessingService
 {
     private Task AddNoteAsync(Order order, string note) =>
         orderService.InsertOrderNoteAsync(new OrderNote { OrderId = order.Id, Note = note, CreatedOnUtc = DateTime.UtcNow });
@@ -48,10 +48,6 @@ public class OrderProcessingService(IOrderService orderService, IShoppingCartSer
     {
         ArgumentNullException.ThrowIfNull(processPaymentRequest);
         var result = new PlaceOrderResult();
-        if (processPaymentRequest.CustomerId == 0)
-            processPaymentRequest.CustomerId = (await workContext.GetCurrentCustomerAsync()).Id;
-        if (processPaymentRequest.StoreId == 0)
-            processPaymentRequest.StoreId = (await storeContext.GetCurrentStoreAsync()).Id;
         await paymentService.GenerateOrderGuidAsync(processPaymentRequest);
 
         var customer = await customerService.GetCustomerByIdAsync(processPaymentRequest.CustomerId);
