@@ -25,16 +25,7 @@ public class OrderService : IOrderService
     private readonly List<OrderNote> _orderNotes = new();
     private readonly object _lock = new();
 
-    private Task InsertAsync<T>(List<T> list, T entity) where T : BaseEntity
-    {
-        ArgumentNullException.ThrowIfNull(entity);
-        lock (_lock)
-        {
-            entity.Id = list.Count == 0 ? 1 : list.Max(e => e.Id) + 1;
-            list.Add(entity);
-        }
-        return Task.CompletedTask;
-    }
+    private Task InsertAsync<T>(List<T> list, T entity) where T : BaseEntity => InMemoryList.InsertAsync(list, entity, _lock);
 
     private Task<IList<T>> ListAsync<T>(IEnumerable<T> query)
     {
@@ -61,17 +52,7 @@ public class OrderService : IOrderService
 
     public Task InsertOrderAsync(Order order) => InsertAsync(_orders, order);
 
-    public Task UpdateOrderAsync(Order order)
-    {
-        ArgumentNullException.ThrowIfNull(order);
-        lock (_lock)
-        {
-            var index = _orders.FindIndex(o => o.Id == order.Id);
-            if (index >= 0)
-                _orders[index] = order;
-        }
-        return Task.CompletedTask;
-    }
+    public Task UpdateOrderAsync(Order order) => InMemoryList.UpdateAsync(_orders, order, _lock);
 
     public Task<IList<OrderItem>> GetOrderItemsAsync(int orderId) => ListAsync(_orderItems.Where(i => i.OrderId == orderId));
 

@@ -47,28 +47,9 @@ public class ScheduleTaskService : IScheduleTaskService
             return Task.FromResult<IList<ScheduleTask>>(_tasks.Where(t => showHidden || t.Enabled).OrderByDescending(t => t.Seconds).ToList());
     }
 
-    public Task InsertTaskAsync(ScheduleTask task)
-    {
-        ArgumentNullException.ThrowIfNull(task);
-        lock (_tasks)
-        {
-            task.Id = _tasks.Count == 0 ? 1 : _tasks.Max(t => t.Id) + 1;
-            _tasks.Add(task);
-        }
-        return Task.CompletedTask;
-    }
+    public Task InsertTaskAsync(ScheduleTask task) => InMemoryList.InsertAsync(_tasks, task, _tasks);
 
-    public Task UpdateTaskAsync(ScheduleTask task)
-    {
-        ArgumentNullException.ThrowIfNull(task);
-        lock (_tasks)
-        {
-            var index = _tasks.FindIndex(t => t.Id == task.Id);
-            if (index >= 0)
-                _tasks[index] = task;
-        }
-        return Task.CompletedTask;
-    }
+    public Task UpdateTaskAsync(ScheduleTask task) => InMemoryList.UpdateAsync(_tasks, task, _tasks);
 }
 
 public class ScheduleTaskRunner(IServiceProvider serviceProvider, IScheduleTaskService scheduleTaskService, ILogger logger)
