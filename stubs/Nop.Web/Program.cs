@@ -33,7 +33,9 @@ public class Program
         builder.Services.AddHttpClient();
         builder.Services.AddDistributedMemoryCache();
         builder.Services.AddSession();
-        var mvc = builder.Services.AddControllersWithViews().AddRazorRuntimeCompilation();
+        var mvc = builder.Services.AddControllersWithViews().AddRazorRuntimeCompilation()
+            // nopCommerce writes JSON with the property names as declared
+            .AddJsonOptions(options => options.JsonSerializerOptions.PropertyNamingPolicy = null);
         foreach (var descriptor in plugins)
         {
             builder.Services.AddSingleton(descriptor);

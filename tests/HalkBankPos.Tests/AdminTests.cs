@@ -25,7 +25,7 @@ public class AdminTests(StoreFixture store) : IClassFixture<StoreFixture>
     {
         var response = await _admin.PostAsync(url, Form([("Start", "0"), ("Length", "15"), .. filters]));
         using var json = JsonDocument.Parse(await response.Content.ReadAsStringAsync());
-        return json.RootElement.GetProperty("data").EnumerateArray().Select(e => e.Clone()).ToArray();
+        return json.RootElement.GetProperty("Data").EnumerateArray().Select(e => e.Clone()).ToArray();
     }
 
     private async Task<Order> OrderWithRecordAsync(string email, string transactionId = null)
@@ -103,7 +103,7 @@ public class AdminTests(StoreFixture store) : IClassFixture<StoreFixture>
 
         var changed = await _admin.PostAsync(path + "Edit", Form(("Id", id), ("Installment", "8"), ("Rate", "14"), ("save-continue", "")));
         Assert.Equal(edit, changed.Headers.Location!.OriginalString);
-        var rows = (await GridAsync(path + "InstallmentGridList")).Select(r => (r.GetProperty("installment").GetInt32(), r.GetProperty("rate").GetDecimal()));
+        var rows = (await GridAsync(path + "InstallmentGridList")).Select(r => (r.GetProperty("Installment").GetInt32(), r.GetProperty("Rate").GetDecimal()));
         Assert.Equal([(4, 7.5m), (8, 14m)], rows);
 
         await _admin.GetAsync(path + "Delete?id=" + id);
@@ -123,8 +123,8 @@ public class AdminTests(StoreFixture store) : IClassFixture<StoreFixture>
         Assert.Equal((await records.GetBankOrderList()).Count, (await GridAsync(list)).Length);
         Assert.Equal(2, (await GridAsync(list, ("SearchCustomerEmail", "first@example.com"))).Length);
         var found = Assert.Single(await GridAsync(list, ("SearchOrderNumber", order.CustomOrderNumber)));
-        Assert.Equal("second@example.com", found.GetProperty("email").GetString());
-        Assert.Equal("John Smith", found.GetProperty("customerName").GetString());
+        Assert.Equal("second@example.com", found.GetProperty("Email").GetString());
+        Assert.Equal("John Smith", found.GetProperty("CustomerName").GetString());
     }
 
     [Fact]

@@ -28,8 +28,8 @@ public class CheckoutTests(StoreFixture store) : IClassFixture<StoreFixture>
     private static async Task<List<(int Installment, decimal Total)>> BinControlAsync(HttpClient shopper, string bin)
     {
         using var json = JsonDocument.Parse(await shopper.GetStringAsync($"HalkBankPos/BinControl?binNumber={bin}"));
-        return json.RootElement.GetProperty("installmentItems").EnumerateArray()
-            .Select(i => (i.GetProperty("installment").GetInt32(), i.GetProperty("totalAmountValue").GetDecimal())).ToList();
+        return json.RootElement.GetProperty("InstallmentItems").EnumerateArray()
+            .Select(i => (i.GetProperty("Installment").GetInt32(), i.GetProperty("TotalAmountValue").GetDecimal())).ToList();
     }
 
     [Theory]
