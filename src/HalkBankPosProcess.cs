@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Mvc.Razor;
 using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Nop.Core;
 using Nop.Core.Domain.Messages;
 using Nop.Core.Domain.Orders;
@@ -188,7 +189,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
         public async System.Threading.Tasks.Task PostProcessPaymentAsync(PostProcessPaymentRequest postProcessPaymentRequest)
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder");
+            var paymentOrder = await _bankOrderService.GetBankOrderGuidId(postProcessPaymentRequest.Order.OrderGuid) ?? await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder");
             var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>((await _storeContext.GetActiveStoreScopeConfigurationAsync()));
             var order = postProcessPaymentRequest.Order;
             paymentOrder.OrderNumber = order.OrderGuid;
@@ -497,7 +498,10 @@ namespace Nop.Plugin.Payments.HalkBankPos
                 }
             }
 
-            paymentOrder.PaymentInfo = JsonConvert.SerializeObject(paymentInfo);
+            var paymentInfoLog = JObject.FromObject(paymentInfo);
+            paymentInfoLog[nameof(paymentInfo.CreditCardNumber)] = "****";
+            paymentInfoLog[nameof(paymentInfo.CreditCardCvv2)] = "***";
+            paymentOrder.PaymentInfo = JsonConvert.SerializeObject(paymentInfoLog);
             await _bankOrderService.UpdateBankOrder(paymentOrder);
             await _httpContextAccessor.HttpContext.Session.SetAsync("HalkBankPosOrder", paymentOrder);
             await _paymentService.GenerateOrderGuidAsync(paymentInfo);
@@ -635,7 +639,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
                     ["Plugin.Payments.HalkBankPos.month"] = "Ay",
                     ["Plugin.Payments.HalkBankPos.Year"] = "Yıl",
                     //admin pages
-                    ["Admin.Common.Back"] = "Taksit Listesi",
+                    ["Plugin.Payments.HalkBankPos.Admin.Common.Back"] = "Taksit Listesi",
                     ["Admin.Common.Installments"] = "Taksit Ekle",
                     ["Admin.Configuration.HalkBankPos.Installment.BackToList"] = "Taksit Listesine Dön",
                     ["Admin.Configuration.HalkBankPos.Installment.EditDetails"] = "Taksit Detayları",

@@ -108,12 +108,6 @@ public class PaymentInfoComponent : NopViewComponent
             Installment = paymentSettings.IsInstallment,
         };
 
-        // The additional fee is forced to zero and saved for the active store scope on each
-        // render, and the settings cache is cleared so later reads see it.
-        paymentSettings.AdditionalFee = decimal.Zero;
-        await _settingService.SaveSettingAsync(paymentSettings);
-        await _settingService.ClearCacheAsync();
-
         // The pending payment lives in session under the type name; its presence decides between
         // update and insert below.
         var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>(nameof(HalkBankPosOrder));

@@ -109,15 +109,17 @@ public class HalkBankPosController : BasePaymentController
 
     private async Task CancelOrderAsync(Order order, string message = "")
     {
-        var discountHistory = await _discountService.GetAllDiscountUsageHistoryAsync(customerId: order.CustomerId);
+        var discountHistory = await _discountService.GetAllDiscountUsageHistoryAsync(customerId: order.CustomerId, orderId: order.Id);
         if (discountHistory.Count > 0)
         {
             foreach (var history in discountHistory)
-                await _customerService.ApplyDiscountCouponCodeAsync(await _customerService.GetCustomerByIdAsync(order.CustomerId), (await _discountService.GetDiscountByIdAsync(history.DiscountId)).CouponCode);
+                await _customerService.ApplyDiscountCouponCodeAsync(await _customerService.GetCustomerByIdAsync(order.CustomerId), (await _discountService.GetDiscountByIdAsync(history.DiscountId))?.CouponCode);
         }
         await _orderProcessingService.ReOrderAsync(order);
         await _orderProcessingService.CancelOrderAsync(order, true);
         order.PaymentStatus = PaymentStatus.Pending;
+        order.CardCvv2 = string.Empty;
+        await _orderService.UpdateOrderAsync(order);
         _notificationService.ErrorNotification("Bir Hata Oldu Yeniden Deneyiniz" + message);
         await _workflowMessageService.SendOrderCancelledCustomerNotificationAsync(order, (await _workContext.GetWorkingLanguageAsync()).Id);
         await _logger.InsertLogAsync(LogLevel.Information, "Ödeme Alınamadı.");
@@ -261,7 +263,7 @@ public class HalkBankPosController : BasePaymentController
         {
             _notificationService.WarningNotification("Güvenlik Uyarısı. Sayısal İmza Geçerli Değil");
             await _logger.InsertLogAsync(LogLevel.Error, "Sipariş iptal edildi");
-            await CancelOrderAsync(order, data.GetValueOrDefault("errorMsg"));
+            await CancelOrderAsync(order, data.GetValueOrDefault("ErrMsg"));
             return RedirectToRoute("ShoppingCart");
         }
 
@@ -332,6 +334,7 @@ public class HalkBankPosController : BasePaymentController
                     //Odemede Kupon Varsa Tutar Güncellenmeli.
                     order.OrderTotal = Convert.ToDecimal(paymentOrder.PaymentAmount);
                     order.CustomValuesXml = "";
+                    order.CardCvv2 = string.Empty;
 
                     await _orderService.UpdateOrderAsync(order);
                     await _httpContextAccessor.HttpContext.Session.SetAsync<HalkBankPosOrder>("HalkBankPosOrder", null);
@@ -339,7 +342,7 @@ public class HalkBankPosController : BasePaymentController
                     //Sipariş Notu
                     var note = new OrderNote
                     {
-                        CreatedOnUtc = DateTime.Now,
+                        CreatedOnUtc = DateTime.UtcNow,
                         DisplayToCustomer = true,
                         OrderId = order.Id,
                         Note = "Ödeme HalkBankası ile Alınmıştır",
@@ -372,12 +375,20 @@ public class HalkBankPosController : BasePaymentController
     {
         var data = _httpContextAccessor.HttpContext.Request.Form.ToDictionary(x => x.Key, x => x.Value.ToString());
         var warnings = string.Empty;
-        foreach (var item in data)
+        foreach (var item in data.Where(x => x.Key is not ("cv2" or "maskedCreditCard" or "MaskedPan" or "Ecom_Payment_Card_ExpDate_Month" or "Ecom_Payment_Card_ExpDate_Year")))
         {
             warnings += item.Key + " " + item.Value + "&&";
         }
 
         await _logger.InsertLogAsync(LogLevel.Warning, "Hata Bilgileri", warnings, await _workContext.GetCurrentCustomerAsync());
+
+        var paymentPosSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
+        var paramsVal = string.Concat(data.GetValueOrDefault("HASHPARAMS", string.Empty).Split(":", StringSplitOptions.RemoveEmptyEntries).Select(data.GetValueOrDefault));
+        if (!paramsVal.Equals(data.GetValueOrDefault("HASHPARAMSVAL")) || !HelperApiOptions.ComputeSha256Hash(paramsVal + paymentPosSettings.StoreKey.Trim().Replace(" ", string.Empty)).Equals(data.GetValueOrDefault("HASH")))
+        {
+            _notificationService.WarningNotification("Güvenlik Uyarısı. Sayısal İmza Geçerli Değil");
+            return RedirectToRoute("ShoppingCart");
+        }
 
         var orderId = string.Empty;
         var errMsg = string.Empty;

@@ -111,7 +111,11 @@ public class HalkBankOrderService : IHalkBankOrderService
             query = query.Where(x => x.Email == email);
 
         if (!string.IsNullOrEmpty(orderGuid))
-            query = query.Where(x => x.OrderNumber == new Guid(orderGuid));
+        {
+            if (!Guid.TryParse(orderGuid, out var orderNumber))
+                return new PagedList<HalkBankPosOrder>(new List<HalkBankPosOrder>(), pageIndex, pageSize);
+            query = query.Where(x => x.OrderNumber == orderNumber);
+        }
 
         // All matching rows are loaded first, and PagedList then slices them in memory by
         // pageIndex and pageSize.

@@ -89,6 +89,8 @@ public class Bank
         {
             fields.Add(new("mdStatus", "0"));
             fields.Add(new("ErrMsg", error));
+            if (merchant != null)
+                Sign(fields, merchant);
             return AutoPostPage(failUrl, fields);
         }
 
@@ -123,13 +125,18 @@ public class Bank
             fields.Add(new("ErrMsg", cardError));
         }
 
+        Sign(fields, merchant);
+        return AutoPostPage(mdStatus is "1" or "2" or "3" or "4" ? okUrl : failUrl, fields);
+    }
+
+    // Signs an answer: the values of the HASHPARAMS fields it holds, then the store key.
+    private static void Sign(List<KeyValuePair<string, string>> fields, Merchant merchant)
+    {
         var hashParamsVal = string.Concat(HashParams.Split(':', StringSplitOptions.RemoveEmptyEntries)
-            .Select(name => fields.First(f => f.Key == name).Value));
+            .Select(name => fields.FirstOrDefault(f => f.Key == name).Value));
         fields.Add(new("HASHPARAMS", HashParams));
         fields.Add(new("HASHPARAMSVAL", hashParamsVal));
         fields.Add(new("HASH", Hash(hashParamsVal + merchant.StoreKey)));
-
-        return AutoPostPage(mdStatus is "1" or "2" or "3" or "4" ? okUrl : failUrl, fields);
     }
 
     public async Task<IResult> ApiAsync(HttpContext context)

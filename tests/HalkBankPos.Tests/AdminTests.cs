@@ -107,6 +107,9 @@ public class AdminTests(StoreFixture store) : IClassFixture<StoreFixture>
         Assert.Equal([(4, 7.5m), (8, 14m)], rows);
 
         await _admin.GetAsync(path + "Delete?id=" + id);
+        Assert.Equal(2, (await GridAsync(path + "InstallmentGridList")).Length);
+        var token = Inputs(await _admin.GetStringAsync(path + "List"))["__RequestVerificationToken"];
+        await _admin.PostAsync(path + "Delete?id=" + id, Form(("__RequestVerificationToken", token)));
         Assert.Single(await GridAsync(path + "InstallmentGridList"));
     }
 
@@ -125,6 +128,7 @@ public class AdminTests(StoreFixture store) : IClassFixture<StoreFixture>
         var found = Assert.Single(await GridAsync(list, ("SearchOrderNumber", order.CustomOrderNumber)));
         Assert.Equal("second@example.com", found.GetProperty("Email").GetString());
         Assert.Equal("John Smith", found.GetProperty("CustomerName").GetString());
+        Assert.Empty(await GridAsync(list, ("SearchOrderNumber", "ORD-NONE")));
     }
 
     [Fact]

@@ -87,6 +87,7 @@ public class BankTests(StoreFixture store, BankFixture bank) : IClassFixture<Sto
         Assert.Equal(PaymentStatus.Paid, order.PaymentStatus);
         Assert.False(string.IsNullOrEmpty(order.AuthorizationTransactionId));
         Assert.False(string.IsNullOrEmpty(order.AuthorizationTransactionResult));
+        Assert.Empty(order.CardCvv2);
         Assert.Contains(await store.Get<IOrderService>().GetOrderNotesByOrderIdAsync(order.Id), n => n.Note == "Ödeme HalkBankası ile Alınmıştır");
         Assert.Equal(2, (await store.Get<IQueuedEmailService>().GetAllQueuedEmailsAsync()).Count(m => m.Subject.EndsWith($"Order #{order.CustomOrderNumber} paid")));
         Assert.Contains("Paid", await shopper.GetStringAsync(response.Headers.Location));
@@ -123,6 +124,20 @@ public class BankTests(StoreFixture store, BankFixture bank) : IClassFixture<Sto
         form["amount"] = "1.00";
         var (path, answer) = await GateAsync(form);
         Assert.Equal("HalkBankPos/ThreeDResultFail", path);
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            await store.Client().PostAsync(path, Form([.. answer.Where(f => f.Key != "HASH").Select(f => (f.Key, f.Value)), ("cv2", "987")]));
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Equal(OrderStatus.Pending, (await NewestOrderAsync()).OrderStatus);
+        Assert.Contains("Hata Bilgileri", log.ToString());
+        Assert.DoesNotContain("987", log.ToString());
 
         var response = await shopper.PostAsync(path, new FormUrlEncodedContent(answer));
 

@@ -147,6 +147,8 @@ public class CheckoutTests(StoreFixture store) : IClassFixture<StoreFixture>
             var record = await Records.GetBankOrderGuidId(order.OrderGuid);
             Assert.Equal(3, record.Installment);
             Assert.Equal(262.50m, record.PaymentAmount);
+            Assert.DoesNotContain("5400610000000001", record.PaymentInfo);
+            Assert.Contains("\"CreditCardCvv2\":\"***\"", record.PaymentInfo);
         }
         finally
         {
@@ -160,11 +162,10 @@ public class CheckoutTests(StoreFixture store) : IClassFixture<StoreFixture>
     public async Task Order_is_placed_pending_with_the_fixed_or_percentage_fee(decimal fee, bool percentage, decimal expected)
     {
         var shopper = await store.ShopperAsync(3);
-        //the payment step's render stores a zero fee, so the owner's fee is set after it
-        await shopper.GetStringAsync("checkout/paymentinfo");
         await store.SettingsAsync(s => { s.AdditionalFee = fee; s.AdditionalFeePercentage = percentage; });
         try
         {
+            await shopper.GetStringAsync("checkout/paymentinfo");
             var response = await shopper.PostAsync("checkout/paymentinfo", Form(Card()));
 
             Assert.EndsWith("/HalkBankPos/ThreeDPayment", response.Headers.Location?.ToString());

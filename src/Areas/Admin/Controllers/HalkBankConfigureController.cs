@@ -177,23 +177,6 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
             // that scope.
             var settings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(storeId);
 
-            //save settings
-            settings.ClientId = model.ClientId;
-            settings.Password = model.Password;
-            settings.StoreKey = model.StoreKey;
-            settings.Name = model.Name;
-            settings.StoreTypeId = model.StoreTypeId;
-            settings.LiveUrl = model.LiveUrl;
-            settings.ThreeDUrl = model.ThreeDUrl;
-            settings.AdditionalFee = model.AdditionalFee;
-            settings.AdditionalFeePercentage = model.AdditionalFeePercentage;
-            settings.IsInstallment = model.IsInstallment;
-            settings.MaxInstallment = model.maxInstallment;
-            settings.CurrencyId = model.CurrencyId;
-            settings.NopCommerceNumber = model.NopCommerceNumber;
-            settings.ProcessModeId = model.ProcessModeId;
-            settings.Enable = model.Enable;
-
             if (storeId > 0)
             {
                 settings.Name = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.Name)}", (string)null, storeId, false);
@@ -210,6 +193,23 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
                 settings.CurrencyId = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.CurrencyId)}", 0, storeId, false);
                 settings.IsInstallment = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.IsInstallment)}", false, storeId, false);
             }
+
+            //save settings
+            settings.ClientId = model.ClientId;
+            settings.Password = model.Password;
+            settings.StoreKey = model.StoreKey;
+            settings.Name = model.Name;
+            settings.StoreTypeId = model.StoreTypeId;
+            settings.LiveUrl = model.LiveUrl;
+            settings.ThreeDUrl = model.ThreeDUrl;
+            settings.AdditionalFee = model.AdditionalFee;
+            settings.AdditionalFeePercentage = model.AdditionalFeePercentage;
+            settings.IsInstallment = model.IsInstallment;
+            settings.MaxInstallment = model.maxInstallment;
+            settings.CurrencyId = model.CurrencyId;
+            settings.NopCommerceNumber = model.NopCommerceNumber;
+            settings.ProcessModeId = model.ProcessModeId;
+            settings.Enable = model.Enable;
 
             // Each field is written only for its own override flag: with a positive store id, a
             // cleared flag deletes the per-store key so the shared value applies again, while

@@ -111,8 +111,9 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManagePlugins))
                 return AccessDeniedView();
 
-            // The result is not checked for null, so an unknown id fails when its fields are read.
             var installment = await _bankOrderService.GetInstallmentById(id);
+            if (installment == null)
+                return RedirectToAction("List");
             var model = new InstallmentModel
             {
                 Id = installment.Id,
@@ -131,6 +132,8 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
             // Loaded before validation so the tracked entity is updated in place instead of a new
             // one being created from the form.
             var installment = await _bankOrderService.GetInstallmentById(model.Id);
+            if (installment == null)
+                return RedirectToAction("List");
             if (ModelState.IsValid)
             {
                 installment.Installment = model.Installment;
@@ -149,9 +152,11 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
         }
 
         /// <summary>
-        /// Deletion runs on a plain GET request, and an unknown id just returns to the list without
-        /// an error.
+        /// Deletion takes a POST with the antiforgery token, and an unknown id just returns to the
+        /// list without an error.
         /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteAsync(int id)
         {
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManagePlugins))

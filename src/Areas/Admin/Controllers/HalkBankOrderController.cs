@@ -59,10 +59,10 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
             var orderGuid = string.Empty;
             if (!string.IsNullOrEmpty(searchModel.SearchOrderNumber))
             {
-                // If no order matches the number, reading OrderGuid on the result throws, because
-                // order is not checked for null.
+                // If no order matches the number, the number itself is the filter, which matches
+                // no record unless it is a record's order GUID.
                 var order = await _orderService.GetOrderByCustomOrderNumberAsync(searchModel.SearchOrderNumber);
-                orderGuid = order.OrderGuid.ToString();
+                orderGuid = order?.OrderGuid.ToString() ?? searchModel.SearchOrderNumber;
             }
 
             var bankOrders = await _bankOrderService.GetBankOrderPageList(searchModel.SearchCustomerEmail, orderGuid,

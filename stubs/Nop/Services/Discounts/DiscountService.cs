@@ -7,7 +7,7 @@ namespace Nop.Services.Discounts;
 public interface IDiscountService
 {
     Task<Discount> GetDiscountByIdAsync(int discountId);
-    Task<IPagedList<DiscountUsageHistory>> GetAllDiscountUsageHistoryAsync(int? customerId = null);
+    Task<IPagedList<DiscountUsageHistory>> GetAllDiscountUsageHistoryAsync(int? customerId = null, int? orderId = null);
 }
 
 public class DiscountService : IDiscountService
@@ -22,10 +22,10 @@ public class DiscountService : IDiscountService
             return Task.FromResult(_discounts.FirstOrDefault(d => d.Id == discountId));
     }
 
-    public Task<IPagedList<DiscountUsageHistory>> GetAllDiscountUsageHistoryAsync(int? customerId = null)
+    public Task<IPagedList<DiscountUsageHistory>> GetAllDiscountUsageHistoryAsync(int? customerId = null, int? orderId = null)
     {
         lock (_lock)
             return Task.FromResult<IPagedList<DiscountUsageHistory>>(new PagedList<DiscountUsageHistory>(
-                _history.Where(h => !customerId.HasValue || h.CustomerId == customerId.Value).ToList(), 0, int.MaxValue));
+                _history.Where(h => (!customerId.HasValue || h.CustomerId == customerId.Value) && (!orderId.HasValue || h.OrderId == orderId.Value)).ToList(), 0, int.MaxValue));
     }
 }

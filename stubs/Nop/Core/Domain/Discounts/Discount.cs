@@ -10,4 +10,5 @@ public class DiscountUsageHistory : BaseEntity
 {
     public int DiscountId { get; set; }
     public int CustomerId { get; set; }
+    public int OrderId { get; set; }
 }
