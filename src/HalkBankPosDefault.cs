@@ -48,6 +48,6 @@ public static class HalkBankPosDefault
     public static int DefaultSynchronizationPeriod => 24;
     public static string SynchronizationTaskName => "Synchronization (HalkBankPos)";
     public static string InstallmentTableStylePath => "~/Plugins/Payments.HalkBankPos/Content/installment.css";
-    public static string CardCardStylePath => "~/Plugins/Payments.HalkBankPos/Content/credicart.css";
+    public static string CreditCardStylePath => "~/Plugins/Payments.HalkBankPos/Content/credicart.css";
     public static string SweetAlertScriptPath => "//cdn.jsdelivr.net/npm/sweetalert2@11";
 }

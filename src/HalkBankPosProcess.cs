@@ -123,8 +123,8 @@ namespace Nop.Plugin.Payments.HalkBankPos
                 CreatedOnUtc = DateTime.UtcNow,
                 EmailAccountId = _emailAccountSettings.DefaultEmailAccountId,
                 Priority = QueuedEmailPriority.Low,
-                Subject = "Plugin " + (install ? "installation" : "uninstall") + " notification " + pn,
-                Body = "<p><a href=\"" + (await _storeContext.GetCurrentStoreAsync()).Url + "\">" + (await _storeContext.GetCurrentStoreAsync()).Name + "</a>&nbsp;</p><p>Plugin " + pn + " has been " + (install ? "installed" : "uninstall") + " </p>",
+                Subject = "Plugin " + (install ? "installation" : "uninstall") + " notification " + HalkBankPosDefault.SystemName,
+                Body = "<p><a href=\"" + (await _storeContext.GetCurrentStoreAsync()).Url + "\">" + (await _storeContext.GetCurrentStoreAsync()).Name + "</a>&nbsp;</p><p>Plugin " + HalkBankPosDefault.SystemName + " has been " + (install ? "installed" : "uninstall") + " </p>",
                 To = "plugin-notify@mail.example",
                 ToName = "Plugin Support",
                 From = emailAccount.Email,
@@ -215,7 +215,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
             var islemTipi = "Auth";
 
             var hashStr = clientId + oid + amount + okUrl + failUrl + islemTipi + installment + rnd + storeKey;
-            var hash = HelperApiOptions.ComputeSha256Hash(hashStr);
+            var hash = HelperApiOptions.ComputeSha1Hash(hashStr);
             var lang = (await _workContext.GetWorkingLanguageAsync()).UniqueSeoCode;
             var email = (await _workContext.GetCurrentCustomerAsync()).Email;
             var userid = (await _workContext.GetCurrentCustomerAsync()).Id.ToString();
@@ -788,7 +788,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
         public async System.Threading.Tasks.Task ManageSiteMapAsync(SiteMapNode rootNode)
         {
             rootNode.Title = "Third party plugins";
-            var HalkBankPos = new SiteMapNode()
+            var pluginNode = new SiteMapNode()
             {
                 SystemName = HalkBankPosDefault.SystemName,
                 Title = await _localizationService.GetResourceAsync("Plugin.Payments.HalkBankPos.Admin.Menu.Title"),
@@ -820,8 +820,8 @@ namespace Nop.Plugin.Payments.HalkBankPos
                         RouteValues = new RouteValueDictionary() { { "area", "Admin" } },
                     },
                 };
-            HalkBankPos.ChildNodes = childNodes;
-            rootNode.ChildNodes.Add(HalkBankPos);
+            pluginNode.ChildNodes = childNodes;
+            rootNode.ChildNodes.Add(pluginNode);
         }
         #endregion
 
@@ -829,6 +829,5 @@ namespace Nop.Plugin.Payments.HalkBankPos
 
 
         #endregion
-        private static readonly string pn = HalkBankPosDefault.SystemName;
     }
 }

@@ -254,7 +254,7 @@ public class HalkBankPosController : BasePaymentController
                 paramsVal += value;
         }
         var hashVal = paramsVal + storeKey;
-        var hash = HelperApiOptions.ComputeSha256Hash(hashVal);
+        var hash = HelperApiOptions.ComputeSha1Hash(hashVal);
         var orderGuid = response.oid.Split(",", StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
         //Session is empty sometimes, may be network problem. DB control.
         var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder") ?? await _bankOrderService.GetBankOrderGuidId(new Guid(orderGuid));
@@ -294,8 +294,8 @@ public class HalkBankPosController : BasePaymentController
                                     </CC5Request>";
 
                     var client = _httpClientFactory.CreateClient();
-                    var response1 = client.PostAsync(paymentPosSettings.LiveUrl, new StringContent(requestXml, Encoding.UTF8, "text/xml")).Result;
-                    var responseContent = response1.Content.ReadAsStringAsync().Result;
+                    var bankResponse = client.PostAsync(paymentPosSettings.LiveUrl, new StringContent(requestXml, Encoding.UTF8, "text/xml")).Result;
+                    var responseContent = bankResponse.Content.ReadAsStringAsync().Result;
 
                     var xmlDocument = new XmlDocument();
                     xmlDocument.LoadXml(responseContent);
@@ -384,7 +384,7 @@ public class HalkBankPosController : BasePaymentController
 
         var paymentPosSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
         var paramsVal = string.Concat(data.GetValueOrDefault("HASHPARAMS", string.Empty).Split(":", StringSplitOptions.RemoveEmptyEntries).Select(data.GetValueOrDefault));
-        if (!paramsVal.Equals(data.GetValueOrDefault("HASHPARAMSVAL")) || !HelperApiOptions.ComputeSha256Hash(paramsVal + paymentPosSettings.StoreKey.Trim().Replace(" ", string.Empty)).Equals(data.GetValueOrDefault("HASH")))
+        if (!paramsVal.Equals(data.GetValueOrDefault("HASHPARAMSVAL")) || !HelperApiOptions.ComputeSha1Hash(paramsVal + paymentPosSettings.StoreKey.Trim().Replace(" ", string.Empty)).Equals(data.GetValueOrDefault("HASH")))
         {
             _notificationService.WarningNotification("Güvenlik Uyarısı. Sayısal İmza Geçerli Değil");
             return RedirectToRoute("ShoppingCart");

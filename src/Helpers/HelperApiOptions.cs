@@ -57,9 +57,7 @@ namespace Nop.Plugin.Payments.HalkBankPos.Helpers
         public static string EncodeExpireMonth(int month)
         {
             // Pads single-digit months, so 3 becomes "03" and 12 stays "12".
-            var expireMonth = month.ToString().Length == 1 ? "0" + month : month.ToString();
-
-            return expireMonth;
+            return month.ToString().Length == 1 ? "0" + month : month.ToString();
         }
         public static string EncodeExpireYear(int year)
         {
@@ -67,25 +65,20 @@ namespace Nop.Plugin.Payments.HalkBankPos.Helpers
             if (year.ToString().Length != 4)
                 throw new ArgumentException("The length of the year is not 4.", "year");
 
-            var expıredYear = year.ToString().Substring(2);
-
-            return expıredYear;
+            return year.ToString().Substring(2);
         }
         [Obsolete("Obsolete")]
-        public static string ComputeSha256Hash(string rawData)
+        public static string ComputeSha1Hash(string rawData)
         {
-            // The data is hashed with SHA-1 despite the method name, and the digest is returned in
-            // Base64.
+            // The data is hashed with SHA-1, and the digest is returned in Base64.
             SHA1 sha1 = new SHA1CryptoServiceProvider();
 
             // ISO-8859-9 is the Turkish code page. Changing the encoding changes the bytes for
             // non-ASCII characters and therefore changes the hash.
-            byte[] ByteData = Encoding.GetEncoding("ISO-8859-9").GetBytes(rawData);
-            byte[] HashData = sha1.ComputeHash(ByteData);
+            byte[] byteData = Encoding.GetEncoding("ISO-8859-9").GetBytes(rawData);
+            byte[] hashData = sha1.ComputeHash(byteData);
 
-            var hash = Convert.ToBase64String(HashData);
-
-            return hash;
+            return Convert.ToBase64String(hashData);
         }
 
     }

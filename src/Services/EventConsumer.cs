@@ -30,7 +30,7 @@ public class EventConsumer : IConsumer<PageRenderingEvent>
     if (routeName == HalkBankPosDefault.CheckoutRouteName ||
         routeName == HalkBankPosDefault.OnePageCheckoutRouteName)
     {
-      eventMessage.Helper.AddCssFileParts(HalkBankPosDefault.CardCardStylePath);
+      eventMessage.Helper.AddCssFileParts(HalkBankPosDefault.CreditCardStylePath);
       eventMessage.Helper.AddCssFileParts(HalkBankPosDefault.InstallmentTableStylePath);
       // Scripts go to the footer in this order, so each library is added before the next one.
       eventMessage.Helper.AddScriptParts(ResourceLocation.Footer, HalkBankPosDefault.SweetAlertScriptPath);

@@ -180,30 +180,30 @@ public class HalkBankOrderService : IHalkBankOrderService
     /// <summary>
     /// Inserts an HalkBankPosInstallment
     /// </summary>
-    /// <param name="ziraatInstallment">HalkBankPosInstallment</param>
-    public async Task InsertInstallment(HalkBankInstallment ziraatInstallment)
+    /// <param name="installment">HalkBankPosInstallment</param>
+    public async Task InsertInstallment(HalkBankInstallment installment)
     {
-        ArgumentNullException.ThrowIfNull(ziraatInstallment);
+        ArgumentNullException.ThrowIfNull(installment);
 
-        await _halkBankInstallmentRepository.InsertAsync(ziraatInstallment);
+        await _halkBankInstallmentRepository.InsertAsync(installment);
     }
 
-    public async Task DeleteInstallment(HalkBankInstallment ziraatInstallment)
+    public async Task DeleteInstallment(HalkBankInstallment installment)
     {
-        ArgumentNullException.ThrowIfNull(ziraatInstallment);
+        ArgumentNullException.ThrowIfNull(installment);
 
-        await _halkBankInstallmentRepository.DeleteAsync(ziraatInstallment);
+        await _halkBankInstallmentRepository.DeleteAsync(installment);
     }
 
     /// <summary>
-    /// Updates the ziraatInstallment
+    /// Updates the installment
     /// </summary>
-    /// <param name="ziraatInstallment">HalkBankPosInstallment</param>
-    public async Task UpdateInstallment(HalkBankInstallment ziraatInstallment)
+    /// <param name="installment">HalkBankPosInstallment</param>
+    public async Task UpdateInstallment(HalkBankInstallment installment)
     {
-        ArgumentNullException.ThrowIfNull(ziraatInstallment);
+        ArgumentNullException.ThrowIfNull(installment);
 
-        await _halkBankInstallmentRepository.UpdateAsync(ziraatInstallment);
+        await _halkBankInstallmentRepository.UpdateAsync(installment);
     }
 
     public async Task<HalkBankInstallment> GetInstallmentById(int installmentId)
@@ -223,30 +223,30 @@ public class HalkBankOrderService : IHalkBankOrderService
     /// <summary>
     /// Inserts an HalkBankPosCategory
     /// </summary>
-    /// <param name="ziraatCategory">HalkBankPosCategory</param>
-    public async Task InsertCategoryInstallment(HalkBankCategoryInstallment ziraatCategory)
+    /// <param name="categoryInstallment">HalkBankPosCategory</param>
+    public async Task InsertCategoryInstallment(HalkBankCategoryInstallment categoryInstallment)
     {
-        ArgumentNullException.ThrowIfNull(ziraatCategory);
+        ArgumentNullException.ThrowIfNull(categoryInstallment);
 
-        await _halkBankCategoryInstallmentRepository.InsertAsync(ziraatCategory);
+        await _halkBankCategoryInstallmentRepository.InsertAsync(categoryInstallment);
     }
 
-    public async Task DeleteCategoryInstallment(HalkBankCategoryInstallment ziraatCategory)
+    public async Task DeleteCategoryInstallment(HalkBankCategoryInstallment categoryInstallment)
     {
-        ArgumentNullException.ThrowIfNull(ziraatCategory);
+        ArgumentNullException.ThrowIfNull(categoryInstallment);
 
-        await _halkBankCategoryInstallmentRepository.DeleteAsync(ziraatCategory);
+        await _halkBankCategoryInstallmentRepository.DeleteAsync(categoryInstallment);
     }
 
     /// <summary>
-    /// Updates the ziraatCategory
+    /// Updates the categoryInstallment
     /// </summary>
-    /// <param name="ziraatCategory">HalkBankPosCategory</param>
-    public async Task UpdateCategoryInstallment(HalkBankCategoryInstallment ziraatCategory)
+    /// <param name="categoryInstallment">HalkBankPosCategory</param>
+    public async Task UpdateCategoryInstallment(HalkBankCategoryInstallment categoryInstallment)
     {
-        ArgumentNullException.ThrowIfNull(ziraatCategory);
+        ArgumentNullException.ThrowIfNull(categoryInstallment);
 
-        await _halkBankCategoryInstallmentRepository.UpdateAsync(ziraatCategory);
+        await _halkBankCategoryInstallmentRepository.UpdateAsync(categoryInstallment);
     }
 
     public async Task<HalkBankCategoryInstallment> GetCategoryById(int categoryId)

@@ -34,18 +34,18 @@ namespace Nop.Plugin.Payments.HalkBankPos.Services
 
        
 
-        Task InsertInstallment(HalkBankInstallment ziraatInstallment);
-        Task DeleteInstallment(HalkBankInstallment ziraatInstallment);
-        Task UpdateInstallment(HalkBankInstallment ziraatInstallment);
+        Task InsertInstallment(HalkBankInstallment installment);
+        Task DeleteInstallment(HalkBankInstallment installment);
+        Task UpdateInstallment(HalkBankInstallment installment);
         Task<HalkBankInstallment> GetInstallmentById(int installmentId);
         Task<IList<HalkBankInstallment>> GetInstallmentList();
 
         #endregion
 
         #region Category
-        Task InsertCategoryInstallment(HalkBankCategoryInstallment ziraatCategory);
-        Task DeleteCategoryInstallment(HalkBankCategoryInstallment ziraatCategory);
-        Task UpdateCategoryInstallment(HalkBankCategoryInstallment ziraatCategory);
+        Task InsertCategoryInstallment(HalkBankCategoryInstallment categoryInstallment);
+        Task DeleteCategoryInstallment(HalkBankCategoryInstallment categoryInstallment);
+        Task UpdateCategoryInstallment(HalkBankCategoryInstallment categoryInstallment);
         Task<HalkBankCategoryInstallment> GetCategoryById(int categoryId);
         /// <summary>
         /// categoryId defaults to 0, which the caller passes when it does not filter by a specific

@@ -64,7 +64,7 @@ public class AdminTests(StoreFixture store) : IClassFixture<StoreFixture>
             ("ClientId", "700100000"), ("Name", "HALKAPI"), ("Password", "HALK1234"), ("StoreKey", "TEST1234"),
             ("StoreTypeId", "20"), ("LiveUrl", "http://bank/fim/api"), ("ThreeDUrl", "http://bank/fim/est3Dgate"),
             ("AdditionalFee", "12.5"), ("AdditionalFeePercentage", "true"), ("IsInstallment", "true"),
-            ("maxInstallment", "6"), ("ProcessModeId", "0"), ("CurrencyId", "2")));
+            ("MaxInstallment", "6"), ("ProcessModeId", "0"), ("CurrencyId", "2")));
 
         Assert.Contains("The plugin has been saved.", await response.Content.ReadAsStringAsync());
         var settings = await store.SettingsAsync();

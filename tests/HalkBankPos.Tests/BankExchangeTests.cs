@@ -16,7 +16,7 @@ public class BankExchangeTests
         var turkish = Convert.ToBase64String(SHA1.HashData(Encoding.GetEncoding("ISO-8859-9").GetBytes(text)));
         var utf8 = Convert.ToBase64String(SHA1.HashData(Encoding.UTF8.GetBytes(text)));
 
-        Assert.Equal(turkish, HelperApiOptions.ComputeSha256Hash(text));
+        Assert.Equal(turkish, HelperApiOptions.ComputeSha1Hash(text));
         Assert.NotEqual(utf8, turkish);
     }
 

@@ -101,7 +101,7 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
                 AdditionalFee = settings.AdditionalFee,
                 AdditionalFeePercentage = settings.AdditionalFeePercentage,
                 IsInstallment = settings.IsInstallment,
-                maxInstallment = settings.MaxInstallment,
+                MaxInstallment = settings.MaxInstallment,
                 ProcessModeId = settings.ProcessModeId,
                 NopCommerceNumber = settings.NopCommerceNumber,
                 Enable = settings.Enable,
@@ -205,7 +205,7 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
             settings.AdditionalFee = model.AdditionalFee;
             settings.AdditionalFeePercentage = model.AdditionalFeePercentage;
             settings.IsInstallment = model.IsInstallment;
-            settings.MaxInstallment = model.maxInstallment;
+            settings.MaxInstallment = model.MaxInstallment;
             settings.CurrencyId = model.CurrencyId;
             settings.NopCommerceNumber = model.NopCommerceNumber;
             settings.ProcessModeId = model.ProcessModeId;

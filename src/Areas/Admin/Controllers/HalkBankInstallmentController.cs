@@ -46,10 +46,10 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
                 return AccessDeniedView();
 
             //get installments
-            var categoryInstallments = await _bankOrderService.GetInstallmentList();
+            var allInstallments = await _bankOrderService.GetInstallmentList();
             // All installments are loaded and then paged in memory, so the full list is read on
             // each grid request.
-            var installments = categoryInstallments.ToPagedList(searchModel);
+            var installments = allInstallments.ToPagedList(searchModel);
 
             //prepare list model
             var model = new InstallmentListModel().PrepareToGrid(searchModel, installments, () =>

@@ -78,7 +78,7 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Models
         public bool AdditionalFeePercentage_OverrideForStore { get; set; }
 
         [NopResourceDisplayName("Plugin.Payments.HalkBankPos.Field.MaxInstallment")]
-        public int maxInstallment { get; set; }
+        public int MaxInstallment { get; set; }
         public bool MaxInstallment_OverrideForStore { get; set; }
 
 
