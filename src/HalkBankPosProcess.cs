@@ -115,7 +115,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
         }
         #endregion
         #region private 
-        private async System.Threading.Tasks.Task CreateMessageAsync(bool install = true)
+        private async Task CreateMessageAsync(bool install = true)
         {
             var emailAccount = await _emailAccountService.GetEmailAccountByIdAsync(_emailAccountSettings.DefaultEmailAccountId);
             await _queuedEmailService.InsertQueuedEmailAsync(new QueuedEmail()
@@ -163,8 +163,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
 
             //Return the form and the script concatenated.
             //(The order is important, Form then JavaScript)
-            var strHtml = strForm?.ToString() + strScript;
-            return strHtml;
+            return strForm.ToString() + strScript;
         }
         
         #endregion
@@ -175,22 +174,22 @@ namespace Nop.Plugin.Payments.HalkBankPos
         /// </summary>
         /// <param name="processPaymentRequest">Payment info required for an order processing</param>
         /// <returns>A task that represents the asynchronous operation</returns>
-        public async System.Threading.Tasks.Task<ProcessPaymentResult> ProcessPaymentAsync(ProcessPaymentRequest processPaymentRequest)
+        public Task<ProcessPaymentResult> ProcessPaymentAsync(ProcessPaymentRequest processPaymentRequest)
         {
             var result = new ProcessPaymentResult { AllowStoringCreditCardNumber = true };
             result.NewPaymentStatus = PaymentStatus.Pending;
-            return await System.Threading.Tasks.Task.FromResult(result) ;
+            return Task.FromResult(result);
         }
 
         /// <summary>
         /// Post process payment (used by payment gateways that require redirecting to a third-party URL)
         /// </summary>
         /// <param name="postProcessPaymentRequest">Payment info required for an order processing</param>
-        public async System.Threading.Tasks.Task PostProcessPaymentAsync(PostProcessPaymentRequest postProcessPaymentRequest)
+        public async Task PostProcessPaymentAsync(PostProcessPaymentRequest postProcessPaymentRequest)
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             var paymentOrder = await _bankOrderService.GetBankOrderGuidId(postProcessPaymentRequest.Order.OrderGuid) ?? await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder");
-            var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>((await _storeContext.GetActiveStoreScopeConfigurationAsync()));
+            var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
             var order = postProcessPaymentRequest.Order;
             paymentOrder.OrderNumber = order.OrderGuid;
             await _bankOrderService.UpdateBankOrder(paymentOrder);
@@ -203,14 +202,14 @@ namespace Nop.Plugin.Payments.HalkBankPos
                 storeType = "3d_pay_hosting";
 
             var ssl = _httpContextAccessor.HttpContext.Request.IsHttps;
-            var clientId = paymentSettings.ClientId.Trim().Replace(" ", string.Empty) ?? "";
+            var clientId = paymentSettings.ClientId.Trim().Replace(" ", string.Empty);
             var oid = order.OrderGuid.ToString("N");
             var okUrl = _webHelper.GetStoreLocation(ssl) + "HalkBankPos/Success";
 
             var failUrl = _webHelper.GetStoreLocation(ssl) + "HalkBankPos/ThreeDResultFail";
             var rnd = DateTime.Now.ToString("ddMMyyyyhhmmssffff");
             var installment = paymentOrder.Installment > 1 ? paymentOrder.Installment.ToString() : string.Empty;
-            var storeKey = paymentSettings.StoreKey.Trim().Replace(" ", string.Empty) ?? "";
+            var storeKey = paymentSettings.StoreKey.Trim().Replace(" ", string.Empty);
 
             var islemTipi = "Auth";
 
@@ -302,9 +301,9 @@ namespace Nop.Plugin.Payments.HalkBankPos
         /// </summary>
         /// <param name="cart">Shopping cart</param>
         /// <returns>A task that represents the asynchronous operation</returns>
-        public async System.Threading.Tasks.Task<decimal> GetAdditionalHandlingFeeAsync(IList<ShoppingCartItem> cart)
+        public async Task<decimal> GetAdditionalHandlingFeeAsync(IList<ShoppingCartItem> cart)
         {
-            var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>((await _storeContext.GetActiveStoreScopeConfigurationAsync()));
+            var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
             return await _orderTotalCalculationService.CalculatePaymentAdditionalFeeAsync(cart,
                 paymentSettings.AdditionalFee, paymentSettings.AdditionalFeePercentage);
         }
@@ -330,7 +329,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
         public async Task<RefundPaymentResult> RefundAsync(RefundPaymentRequest refundPaymentRequest)
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>((await _storeContext.GetActiveStoreScopeConfigurationAsync()));
+            var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
             var refund = new RefundPaymentResult();
             var clientId = paymentSettings.ClientId;
             var userName = paymentSettings.Name;
@@ -355,9 +354,9 @@ namespace Nop.Plugin.Payments.HalkBankPos
             {
                 var errorMessage = xmlDocument.SelectSingleNode("CC5Response/ErrMsg")?.InnerText ?? string.Empty;
                 if (string.IsNullOrEmpty(errorMessage))
-                    errorMessage = ("Bankadan hata mesajı alınamadı.");
-                refund.AddError($"{errorMessage}");
-                return await System.Threading.Tasks.Task.FromResult(refund);
+                    errorMessage = "Bankadan hata mesajı alınamadı.";
+                refund.AddError(errorMessage);
+                return refund;
             }
 
             if (xmlDocument.SelectSingleNode("CC5Response/ProcReturnCode") == null ||
@@ -365,15 +364,15 @@ namespace Nop.Plugin.Payments.HalkBankPos
             {
                 var errorMessage = xmlDocument.SelectSingleNode("CC5Response/ErrMsg")?.InnerText ?? string.Empty;
                 if (string.IsNullOrEmpty(errorMessage))
-                    errorMessage = ("Bankadan hata mesajı alınamadı.");
-                refund.AddError($"{errorMessage}");
-                return await System.Threading.Tasks.Task.FromResult(refund);
+                    errorMessage = "Bankadan hata mesajı alınamadı.";
+                refund.AddError(errorMessage);
+                return refund;
             }
 
             var transactionId = xmlDocument.SelectSingleNode("CC5Response/TransId")?.InnerText ?? string.Empty;
             if (!string.IsNullOrEmpty(transactionId))
                 refund.NewPaymentStatus = PaymentStatus.Refunded;
-            return await System.Threading.Tasks.Task.FromResult(refund);
+            return refund;
         }
 
         /// <summary>
@@ -461,7 +460,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
         /// </summary>
         /// <param name="form">The parsed form values</param>
         /// <returns>A task that represents the asynchronous operation</returns>
-        public async System.Threading.Tasks.Task<ProcessPaymentRequest> GetPaymentInfoAsync(IFormCollection form)
+        public async Task<ProcessPaymentRequest> GetPaymentInfoAsync(IFormCollection form)
         {
             var paymentInfo = new ProcessPaymentRequest
             {
@@ -507,7 +506,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
             await _paymentService.GenerateOrderGuidAsync(paymentInfo);
             await _httpContextAccessor.HttpContext.Session.SetAsync("OrderPaymentInfo", paymentInfo);
 
-            return await Task.FromResult(paymentInfo);
+            return paymentInfo;
         }
 
         /// <summary>
@@ -771,10 +770,10 @@ namespace Nop.Plugin.Payments.HalkBankPos
 
         public bool HideInWidgetList => false;
 
-        public async Task<IList<string>> GetWidgetZonesAsync()
+        public Task<IList<string>> GetWidgetZonesAsync()
         {
             //you can put a widget in any zone
-            return await System.Threading.Tasks.Task.FromResult<IList<string>>(new List<string> { AdminWidgetZones.OrderDetailsBlock });
+            return Task.FromResult<IList<string>>(new List<string> { AdminWidgetZones.OrderDetailsBlock });
         }
 
         public Type GetWidgetViewComponent(string widgetZone)
@@ -785,7 +784,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
 
         #region Menü
 
-        public async System.Threading.Tasks.Task ManageSiteMapAsync(SiteMapNode rootNode)
+        public async Task ManageSiteMapAsync(SiteMapNode rootNode)
         {
             rootNode.Title = "Third party plugins";
             var pluginNode = new SiteMapNode()

@@ -242,11 +242,10 @@ public class HalkBankPosController : BasePaymentController
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         var storeScope = await _storeContext.GetActiveStoreScopeConfigurationAsync();
         var paymentPosSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(storeScope);
-        var responseModel = new ResponseModel();
         var data = _httpContextAccessor.HttpContext.Request.Form.ToDictionary(x => x.Key, x => x.Value.ToString());
-        var response = CreateResponseModel(data, responseModel);
+        var response = CreateResponseModel(data, new ResponseModel());
         var parameters = response.HASHPARAMS.Split(":", StringSplitOptions.RemoveEmptyEntries);
-        var storeKey = paymentPosSettings.StoreKey.Trim().Replace(" ",string.Empty) ?? "";
+        var storeKey = paymentPosSettings.StoreKey.Trim().Replace(" ",string.Empty);
         var paramsVal = "";
         foreach (var item in parameters)
         {
@@ -332,7 +331,7 @@ public class HalkBankPosController : BasePaymentController
                     order.AuthorizationTransactionCode = hostRefNum;
                     order.AuthorizationTransactionResult = authCode;
                     //Odemede Kupon Varsa Tutar Güncellenmeli.
-                    order.OrderTotal = Convert.ToDecimal(paymentOrder.PaymentAmount);
+                    order.OrderTotal = paymentOrder.PaymentAmount;
                     order.CustomValuesXml = "";
                     order.CardCvv2 = string.Empty;
 
@@ -363,7 +362,7 @@ public class HalkBankPosController : BasePaymentController
     public IActionResult ThreeDPayment()
     {
         if (!_httpContextAccessor.HttpContext.Session.Keys.Contains("HalkBankPos.HtmlContent"))
-            return this.RedirectToAction("PaymentMethod", "Checkout", new { Error = "" });
+            return RedirectToAction("PaymentMethod", "Checkout", new { Error = "" });
 
         var response = _httpContextAccessor.HttpContext.Session.GetString("HalkBankPos.HtmlContent");
 

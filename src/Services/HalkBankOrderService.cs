@@ -94,10 +94,7 @@ public class HalkBankOrderService : IHalkBankOrderService
 
     public async Task<List<HalkBankPosOrder>> GetBankOrderList()
     {
-        // Returns every stored payment order unfiltered, because the Select is an identity
-        // projection.
-        var query = _halkBankPaymentOrderRepository.Table.Select(b => b);
-        return await query.ToListAsync();
+        return await _halkBankPaymentOrderRepository.Table.ToListAsync();
     }
 
     /// <summary>
@@ -153,9 +150,7 @@ public class HalkBankOrderService : IHalkBankOrderService
         if (orderGuid == Guid.Empty)
             return new HalkBankPosOrder();
 
-        var query = _halkBankPaymentOrderRepository.Table.Where(b => b.OrderNumber == orderGuid).FirstOrDefault();
-
-        return await Task.FromResult(query);
+        return await Task.FromResult(_halkBankPaymentOrderRepository.Table.Where(b => b.OrderNumber == orderGuid).FirstOrDefault());
     }
 
     /// <summary>
@@ -169,9 +164,7 @@ public class HalkBankOrderService : IHalkBankOrderService
         if (string.IsNullOrEmpty(token))
             return null!;
 
-        var query = _halkBankPaymentOrderRepository.Table.Where(b => b.Token == token).FirstOrDefault();
-
-        return await Task.FromResult(query);
+        return await Task.FromResult(_halkBankPaymentOrderRepository.Table.Where(b => b.Token == token).FirstOrDefault());
     }
 
     #endregion
@@ -213,9 +206,7 @@ public class HalkBankOrderService : IHalkBankOrderService
 
     public async Task<IList<HalkBankInstallment>> GetInstallmentList()
     {
-        var query = await _halkBankInstallmentRepository.Table.ToListAsync();
-
-        return query;
+        return await _halkBankInstallmentRepository.Table.ToListAsync();
     }
     #endregion
 
@@ -262,9 +253,7 @@ public class HalkBankOrderService : IHalkBankOrderService
         if (categoryId > 0)
             query = query.Where(c => c.CategoryId == categoryId);
 
-        var response = await query.ToListAsync();
-
-        return response;
+        return await query.ToListAsync();
     }
     #endregion
 }

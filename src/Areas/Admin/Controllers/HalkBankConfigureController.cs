@@ -73,7 +73,6 @@ namespace Nop.Plugin.Payments.HalkBankPos.Areas.Admin.Controllers
                 settings.Password = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.Password)}", (string)null, storeId, false);
                 settings.StoreTypeId = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.StoreTypeId)}", 0, storeId, false);
                 settings.Name = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.Name)}", (string)null, storeId, false);
-                settings.Password = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.Password)}", (string)null, storeId, false);
                 settings.LiveUrl = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.LiveUrl)}", (string)null, storeId, false);
                 settings.ThreeDUrl = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.ThreeDUrl)}", (string)null, storeId, false);
                 settings.AdditionalFee = _settingService.GetSettingByKey($"{nameof(HalkBankPosSettings)}.{nameof(settings.AdditionalFee)}", decimal.Zero, storeId, false);
