@@ -188,12 +188,12 @@ namespace Nop.Plugin.Payments.HalkBankPos
         public async Task PostProcessPaymentAsync(PostProcessPaymentRequest postProcessPaymentRequest)
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            var paymentOrder = await _bankOrderService.GetBankOrderGuidId(postProcessPaymentRequest.Order.OrderGuid) ?? await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder");
+            var paymentOrder = await _bankOrderService.GetBankOrderGuidId(postProcessPaymentRequest.Order.OrderGuid) ?? await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>(HalkBankPosDefault.PAYMENT_SESSION_ORDER);
             var paymentSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
             var order = postProcessPaymentRequest.Order;
             paymentOrder.OrderNumber = order.OrderGuid;
             await _bankOrderService.UpdateBankOrder(paymentOrder);
-            await _httpContextAccessor.HttpContext.Session.SetAsync("HalkBankPosOrder", paymentOrder);
+            await _httpContextAccessor.HttpContext.Session.SetAsync(HalkBankPosDefault.PAYMENT_SESSION_ORDER, paymentOrder);
             var amount = paymentOrder.PaymentAmount.ToString("0.00", new CultureInfo("en-EN"));
             var storeType = "3d";
             if (paymentSettings.StoreTypeId == (int)PaymentType.TreedPay)
@@ -275,7 +275,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
             };
             paymentOrder.BankRequest = JsonConvert.SerializeObject(PreparePostForm(url, logData));
             await _bankOrderService.UpdateBankOrder(paymentOrder);
-            await _httpContextAccessor.HttpContext.Session.SetAsync("HalkBankPosOrder", paymentOrder);
+            await _httpContextAccessor.HttpContext.Session.SetAsync(HalkBankPosDefault.PAYMENT_SESSION_ORDER, paymentOrder);
             // QueuedEmail.PaymentController Post'tan herhangi bir sonuç dönmediğinden PostForm'u session olarak yolluyorum ThreeDPayment'tan okuyorum.
             // ThreeDPayment'ta redirect işlemi base sayfasına this.Redirect(_webHelper.GetThisPageUrl(false)); yapıldığından redirect edip okuduruyorum.
             _httpContextAccessor.HttpContext.Session.SetString("HalkBankPos.HtmlContent", strForm);
@@ -469,8 +469,8 @@ namespace Nop.Plugin.Payments.HalkBankPos
                 CreditCardNumber = form["cardNumber"].ToString().Replace(" ", string.Empty).Trim(),
                 CreditCardCvv2 = form["cardCvv"],
             };
-            var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder");
-            var installmentViewModel = await _httpContextAccessor.HttpContext.Session.GetAsync<InstallmentViewModel>("InstallmentsViewModel");
+            var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>(HalkBankPosDefault.PAYMENT_SESSION_ORDER);
+            var installmentViewModel = await _httpContextAccessor.HttpContext.Session.GetAsync<InstallmentViewModel>(HalkBankPosDefault.INSTALLMENTS_SESSION_KEY_VIEW_MODEL);
 
             if (!string.IsNullOrWhiteSpace(form["cardMonth"]))
             {
@@ -502,7 +502,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
             paymentInfoLog[nameof(paymentInfo.CreditCardCvv2)] = "***";
             paymentOrder.PaymentInfo = JsonConvert.SerializeObject(paymentInfoLog);
             await _bankOrderService.UpdateBankOrder(paymentOrder);
-            await _httpContextAccessor.HttpContext.Session.SetAsync("HalkBankPosOrder", paymentOrder);
+            await _httpContextAccessor.HttpContext.Session.SetAsync(HalkBankPosDefault.PAYMENT_SESSION_ORDER, paymentOrder);
             await _paymentService.GenerateOrderGuidAsync(paymentInfo);
             await _httpContextAccessor.HttpContext.Session.SetAsync("OrderPaymentInfo", paymentInfo);
 
@@ -515,7 +515,7 @@ namespace Nop.Plugin.Payments.HalkBankPos
         /// <returns>A task that represents the asynchronous operation</returns>
         public override string GetConfigurationPageUrl()
         {
-            return _urlHelperFactory.GetUrlHelper(_actionContextAccessor.ActionContext).RouteUrl("Configuration");
+            return _urlHelperFactory.GetUrlHelper(_actionContextAccessor.ActionContext).RouteUrl(HalkBankPosDefault.CONFIGURATION_ROUTE_NAME);
         }
 
         /// <summary>

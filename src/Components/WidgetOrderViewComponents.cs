@@ -13,7 +13,7 @@ namespace Nop.Plugin.Payments.HalkBankPos.Components;
 /// <summary>
 /// Admin widget showing the bank payment amount and transaction id on the order details page.
 /// </summary>
-[ViewComponent(Name = "WidgetOrderViewComponents")]
+[ViewComponent(Name = HalkBankPosDefault.WIDGET_ORDER_VIEW_COMPONENT)]
 public class WidgetOrderViewComponents : NopViewComponent
 {
     private readonly IPaymentPluginManager _paymentPluginManager;

@@ -256,7 +256,7 @@ public class HalkBankPosController : BasePaymentController
         var hash = HelperApiOptions.ComputeSha1Hash(hashVal);
         var orderGuid = response.oid.Split(",", StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
         //Session is empty sometimes, may be network problem. DB control.
-        var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>("HalkBankPosOrder") ?? await _bankOrderService.GetBankOrderGuidId(new Guid(orderGuid));
+        var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>(HalkBankPosDefault.PAYMENT_SESSION_ORDER) ?? await _bankOrderService.GetBankOrderGuidId(new Guid(orderGuid));
         var order = await _orderService.GetOrderByGuidAsync(paymentOrder.OrderNumber);
         if (!paramsVal.Equals(response.HASHPARAMSVAL) || !hash.Equals(response.HASH))
         {
@@ -336,7 +336,7 @@ public class HalkBankPosController : BasePaymentController
                     order.CardCvv2 = string.Empty;
 
                     await _orderService.UpdateOrderAsync(order);
-                    await _httpContextAccessor.HttpContext.Session.SetAsync<HalkBankPosOrder>("HalkBankPosOrder", null);
+                    await _httpContextAccessor.HttpContext.Session.SetAsync<HalkBankPosOrder>(HalkBankPosDefault.PAYMENT_SESSION_ORDER, null);
 
                     //Sipariş Notu
                     var note = new OrderNote
@@ -418,7 +418,7 @@ public class HalkBankPosController : BasePaymentController
             TotalAmount = total
         };
         installmentInfo.AddCashRate(installmentInfo.TotalAmount, await _localizationService.GetResourceAsync("Plugin.payments.HalkBankPos.InstallmentEmpty"));
-        await _httpContextAccessor.HttpContext.Session.SetAsync("InstallmentsViewModel", installmentInfo);
+        await _httpContextAccessor.HttpContext.Session.SetAsync(HalkBankPosDefault.INSTALLMENTS_SESSION_KEY_VIEW_MODEL, installmentInfo);
 
         if (!paymentSettings.IsInstallment)
             return Json(installmentInfo);
@@ -469,7 +469,7 @@ public class HalkBankPosController : BasePaymentController
                     await GetInstallmentAsync(installmentInfo, installments);
             }
         }
-        await _httpContextAccessor.HttpContext.Session.SetAsync("InstallmentsViewModel", installmentInfo);
+        await _httpContextAccessor.HttpContext.Session.SetAsync(HalkBankPosDefault.INSTALLMENTS_SESSION_KEY_VIEW_MODEL, installmentInfo);
         return Json(installmentInfo);
     }
 }

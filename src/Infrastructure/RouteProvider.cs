@@ -16,22 +16,22 @@ public class RouteProvider : IRouteProvider
     /// </summary>
     public void RegisterRoutes(IEndpointRouteBuilder endpointRouteBuilder)
     {
-        endpointRouteBuilder.MapControllerRoute("Configuration",
+        endpointRouteBuilder.MapControllerRoute(HalkBankPosDefault.CONFIGURATION_ROUTE_NAME,
                       "Admin/HalkBankConfigure/Configure",
                        new { controller = "HalkBankConfigure", action = "Configure", area = "Admin" });
 
         // The 3D Secure result pages and the BIN lookup resolve to fixed URLs, so any external
         // callback addresses must match these paths exactly.
-        endpointRouteBuilder.MapControllerRoute("Success",
+        endpointRouteBuilder.MapControllerRoute(HalkBankPosDefault.SUCCESS_ROUTE_NAME,
                      "HalkBankPos/Success",
                       new { controller = "HalkBankPos", action = "Success" });
-        endpointRouteBuilder.MapControllerRoute("ThreeDResultFail",
+        endpointRouteBuilder.MapControllerRoute(HalkBankPosDefault.FAIL_ROUTE_NAME,
                     "HalkBankPos/ThreeDResultFail",
                      new { controller = "HalkBankPos", action = "ThreeDResultFail" });
-        endpointRouteBuilder.MapControllerRoute("ThreeDPayment",
+        endpointRouteBuilder.MapControllerRoute(HalkBankPosDefault.THREE_D_PAYMENT,
                      "HalkBankPos/ThreeDPayment",
                       new { controller = "HalkBankPos", action = "ThreeDPayment" });
-        endpointRouteBuilder.MapControllerRoute("BinControl",
+        endpointRouteBuilder.MapControllerRoute(HalkBankPosDefault.BIN_CONTROL,
                     "HalkBankPos/BinControl",
                      new { controller = "HalkBankPos", action = "BinControl" });
     }
