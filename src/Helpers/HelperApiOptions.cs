@@ -74,7 +74,8 @@ namespace Nop.Plugin.Payments.HalkBankPos.Helpers
             SHA1 sha1 = new SHA1CryptoServiceProvider();
 
             // ISO-8859-9 is the Turkish code page. Changing the encoding changes the bytes for
-            // non-ASCII characters and therefore changes the hash.
+            // non-ASCII characters and therefore changes the hash. It comes from the code-page provider.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             byte[] byteData = Encoding.GetEncoding("ISO-8859-9").GetBytes(rawData);
             byte[] hashData = sha1.ComputeHash(byteData);
 
