@@ -234,6 +234,17 @@ public class HalkBankPosController : BasePaymentController
             response.Ecom_Payment_Card_ExpDate_Year = value;
         return response;
     }
+
+    /// <summary>
+    /// The bank signs the fields named in hashParams: their values joined must equal HASHPARAMSVAL,
+    /// and their SHA-1 with the store key must equal HASH.
+    /// </summary>
+    private static bool IsSignatureValid(Dictionary<string, string> data, string hashParams, HalkBankPosSettings settings)
+    {
+        var paramsVal = string.Concat(hashParams.Split(":", StringSplitOptions.RemoveEmptyEntries).Select(data.GetValueOrDefault));
+        return paramsVal.Equals(data.GetValueOrDefault("HASHPARAMSVAL")) &&
+               HelperApiOptions.ComputeSha1Hash(paramsVal + settings.StoreKey.Trim().Replace(" ", string.Empty)).Equals(data.GetValueOrDefault("HASH"));
+    }
     #endregion
 
     [HttpPost]
@@ -244,21 +255,11 @@ public class HalkBankPosController : BasePaymentController
         var paymentPosSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(storeScope);
         var data = _httpContextAccessor.HttpContext.Request.Form.ToDictionary(x => x.Key, x => x.Value.ToString());
         var response = CreateResponseModel(data, new ResponseModel());
-        var parameters = response.HASHPARAMS.Split(":", StringSplitOptions.RemoveEmptyEntries);
-        var storeKey = paymentPosSettings.StoreKey.Trim().Replace(" ",string.Empty);
-        var paramsVal = "";
-        foreach (var item in parameters)
-        {
-            if (data.TryGetValue(item, out var value))
-                paramsVal += value;
-        }
-        var hashVal = paramsVal + storeKey;
-        var hash = HelperApiOptions.ComputeSha1Hash(hashVal);
         var orderGuid = response.oid.Split(",", StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
         //Session is empty sometimes, may be network problem. DB control.
         var paymentOrder = await _httpContextAccessor.HttpContext.Session.GetAsync<HalkBankPosOrder>(HalkBankPosDefault.PAYMENT_SESSION_ORDER) ?? await _bankOrderService.GetBankOrderGuidId(new Guid(orderGuid));
         var order = await _orderService.GetOrderByGuidAsync(paymentOrder.OrderNumber);
-        if (!paramsVal.Equals(response.HASHPARAMSVAL) || !hash.Equals(response.HASH))
+        if (!IsSignatureValid(data, response.HASHPARAMS, paymentPosSettings))
         {
             _notificationService.WarningNotification("Güvenlik Uyarısı. Sayısal İmza Geçerli Değil");
             await _logger.InsertLogAsync(LogLevel.Error, "Sipariş iptal edildi");
@@ -382,8 +383,7 @@ public class HalkBankPosController : BasePaymentController
         await _logger.InsertLogAsync(LogLevel.Warning, "Hata Bilgileri", warnings, await _workContext.GetCurrentCustomerAsync());
 
         var paymentPosSettings = await _settingService.LoadSettingAsync<HalkBankPosSettings>(await _storeContext.GetActiveStoreScopeConfigurationAsync());
-        var paramsVal = string.Concat(data.GetValueOrDefault("HASHPARAMS", string.Empty).Split(":", StringSplitOptions.RemoveEmptyEntries).Select(data.GetValueOrDefault));
-        if (!paramsVal.Equals(data.GetValueOrDefault("HASHPARAMSVAL")) || !HelperApiOptions.ComputeSha1Hash(paramsVal + paymentPosSettings.StoreKey.Trim().Replace(" ", string.Empty)).Equals(data.GetValueOrDefault("HASH")))
+        if (!IsSignatureValid(data, data.GetValueOrDefault("HASHPARAMS", string.Empty), paymentPosSettings))
         {
             _notificationService.WarningNotification("Güvenlik Uyarısı. Sayısal İmza Geçerli Değil");
             return RedirectToRoute("ShoppingCart");
